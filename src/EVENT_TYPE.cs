@@ -1,0 +1,9 @@
+public enum EVENT_TYPE
+{
+    GAME_PAUSE,
+    RETURN_GAME,
+    UPDATE_COIN,
+    UPDATE_ARTIFACT,
+    SHOW_POPUP,
+    AMMO_EMPTY
+}

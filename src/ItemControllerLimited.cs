@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The artifact list: row 0 is the draw button (id -1) and row i shows owned artifact i - 1. Rows
+/// are cloned from itemPrefab under content as the list grows.
+/// </summary>
+public class ItemControllerLimited : MonoBehaviour
+{
+    public ArtifactItem itemPrefab;
+    public Transform content;
+    List<ArtifactItem> lstItem = new List<ArtifactItem>();
+    int maxItem;
+
+    public void SetMaxItem(int max)
+    {
+        maxItem = max;
+        while (lstItem.Count < maxItem)
+        {
+            lstItem.Add(Instantiate(itemPrefab, content));
+        }
+        for (int i = 0; i < lstItem.Count; i++)
+        {
+            lstItem[i].UpdateItem(ArtifactManager.staticScripts.GetArtifact(i - 1), i - 1, i < maxItem);
+        }
+    }
+
+    public void AddItem()
+    {
+        SetMaxItem(maxItem + 1);
+    }
+}

@@ -1,0 +1,8 @@
+public enum TopMenuType
+{
+    Character,
+    Dev,
+    Shop,
+    Achivement,
+    Config
+}

@@ -1,0 +1,7 @@
+// Stand-in for Unity's Android bridge (UnityEngine.AndroidJavaClass): a Java class handle; see AndroidJavaObject.
+namespace UnityEngine {
+    public class AndroidJavaClass : AndroidJavaObject {
+        public AndroidJavaClass(string className) : base(className) {
+        }
+    }
+}
