@@ -257,7 +257,7 @@ public class ArtifactManager : MonoBehaviour
 
 	public void GetNewArtifact(JSONObject result)
 	{
-		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.DevArtifact, 1);
+		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.DevArtifact, 1, true);
 		ArtifactScripts artifact = new ArtifactScripts(result, 1, 1);
 		lstArtifact.Add(artifact);
 
@@ -353,7 +353,7 @@ public class ArtifactManager : MonoBehaviour
 
 	public void ShowTreasure(JSONObject result)
 	{
-		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.DevArtifact, 1);
+		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.DevArtifact, 1, true);
 		EventManager.Instance.PostNotification(EVENT_TYPE.GAME_PAUSE, this, true);
 		ArtifactScripts artifact = new ArtifactScripts(result, 1, 1);
 		lstArtifact.Add(artifact);

@@ -78,7 +78,7 @@ public class EventManager : MonoBehaviour {
         Listeners = new_Listeners;
     }
 
-    void OnLevelWasLoades() {
+    void OnLevelWasLoaded(int level) {
         Debug.Log("screen change");
         RemoveRedundacies();
     }

@@ -375,7 +375,7 @@ public class GameManager : MonoBehaviour, IListener {
         return dps;
     }
     public void ReturnGame(float returnvalue) {
-        AchivementManager.staticScripts.UpdateValueAchive(AchiveType.ReturnTimes, 1);
+        AchivementManager.staticScripts.UpdateValueAchive(AchiveType.ReturnTimes, 1, true);
         ReturnAllMember();
         EventManager.Instance.PostNotification(EVENT_TYPE.RETURN_GAME,this,returnvalue);
     }

@@ -178,7 +178,7 @@ public class HeroScripts : MonoBehaviour,IListener
         {
             ShowInforLvUp(0,0,0);
         }
-        AchivementManager.staticScripts.UpdateValueAchive(AchiveType.ReachHeroDps, DPS2);
+        AchivementManager.staticScripts.UpdateValueAchive(AchiveType.ReachHeroDps, DPS2, false);
     }
     void CalSkillHero()
     {
@@ -206,7 +206,7 @@ public class HeroScripts : MonoBehaviour,IListener
                 Level = Level + levelup;
                 if (GameManager.staticScripts.IsEvolve(Level))
                 {
-                    EffectEvolveMember.instance.Show(0);
+                    EffectEvolveMember.instance.Show(0, false);
                 }
                 if (!isCompleteTutorial2)
                 {
@@ -439,7 +439,7 @@ public class HeroScripts : MonoBehaviour,IListener
         {
             currentInterval = 0;
             #region Achivement
-            AchivementManager.staticScripts.UpdateValueAchive(AchiveType.TapTimes, 1);
+            AchivementManager.staticScripts.UpdateValueAchive(AchiveType.TapTimes, 1, true);
             #endregion
             
             criticalRandom = Common.RandomInt(0, 100);
@@ -468,7 +468,7 @@ public class HeroScripts : MonoBehaviour,IListener
             gg.transform.rotation = Quaternion.Euler(new Vector3(0, 0, Common.RandomInt(0, 361)));
             gg.SetActive(true);
             
-            CreateBox.staticScripts.AttackBlock(currentDmg);
+            CreateBox.staticScripts.AttackBlock(currentDmg, false);
             SharonTest.Dig();
             SoundScripts.Sound.PlayDig();
         }

@@ -2,7 +2,11 @@ using UnityEngine;
 using TMPro;
 using UnityEngine.UI;
 
-public class HeroInfor : MonoBehaviour
+/// <summary>
+/// The row of the hero or of one party member in the character panel. Its buttons call LevelUp
+/// and ShowDetail of the owner it was inited with.
+/// </summary>
+public class MemberItem : MonoBehaviour
 {
     public TextMeshProUGUI txtButton;
     public TextMeshProUGUI txtLevel;
@@ -13,6 +17,92 @@ public class HeroInfor : MonoBehaviour
     public GameObject ImgIcon;
     public ChangeImgButton BtLvUp;
     public GameObject coin;
+    public Text txtSkill;
+    public Animation ani;
+    bool isHero;
+    HeroScripts hero;
+    PartyMember member;
+    bool isLock;
+    double cost;
+    bool canHire;
+    public void InitMember(bool isHero, HeroScripts hero, PartyMember member = null)
+    {
+        this.isHero = isHero;
+        this.hero = hero;
+        this.member = member;
+    }
+    public void LevelUp()
+    {
+        if (isHero)
+        {
+            hero.LevelUp();
+        }
+        else
+        {
+            member.LevelUp();
+        }
+    }
+    public void ShowDetail()
+    {
+        if (isHero)
+        {
+            hero.ShowDetail();
+        }
+        else
+        {
+            member.ShowDetail();
+        }
+    }
+    public void UpdateLanguage(string name)
+    {
+        txtNameOfMember.text = name;
+    }
+    public void UpdateLanguage(string name, string skillName, int skillLv, bool isLock)
+    {
+        txtNameOfMember.text = name;
+        txtSkill.text = skillName + " Lv " + skillLv;
+    }
+    public void UpdateLvUp(int level, double dps)
+    {
+        txtLevel.text = level + string.Empty;
+        UpdateDps(dps);
+    }
+    public void UpdateLvUp(string skillName, int skillLv, int level, double dps)
+    {
+        txtSkill.text = skillName + " Lv " + skillLv;
+        UpdateLvUp(level, dps);
+    }
+    public void UpdateDps(double dps)
+    {
+        txtDps.text = ConvertToDisplay.ConvertDisplay(dps) + (isHero ? " DMG" : " DPS");
+    }
+    /// <summary>
+    /// Member 2's locked row starts tutorial 3 when the hire becomes affordable and hides it when
+    /// it stops being so.
+    /// </summary>
+    public void UpdateInforBtLvUp(double dpsUp, double cost, int n, int level, int lvMax, bool isLock = false)
+    {
+        this.isLock = isLock;
+        this.cost = cost;
+        ShowCost(level, lvMax, n, cost, dpsUp);
+        if (isLock && member.MemberId == "2" && canHire != (cost <= ScoreManager.staticScripts.Coin))
+        {
+            canHire = !canHire;
+            CheckTutorial3();
+        }
+    }
+    public void UpdateItemLock(bool isLock, Sprite iconLock, Sprite icon)
+    {
+        ImgIcon.GetComponent<Image>().sprite = isLock ? iconLock : icon;
+    }
+    public void PlayAni()
+    {
+        ani.Play();
+    }
+    public void CheckTutorial3()
+    {
+        TutorialScripts.staticScript.Tutorial3(isLock && cost <= ScoreManager.staticScripts.Coin);
+    }
     public void ShowName(HeroScripts hero)
     {
         txtNameOfMember.text = hero.NameMember;

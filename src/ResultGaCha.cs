@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using SoundScripts;
+using static SoundScripts;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -217,7 +217,7 @@ public class SkillAutoDig : MonoBehaviour,IListener
 			BgMusic.Sound.UseSkill(true);
             TapActive = true;
             #region Achivement
-            AchivementManager.staticScripts.UpdateValueAchive(AchiveType.UseSkillTimes, 1);
+            AchivementManager.staticScripts.UpdateValueAchive(AchiveType.UseSkillTimes, 1, true);
             #endregion
             float valueSkill = SkillValue;
             float a = GameManager.staticScripts.GetValueSkill(ChangeValueSkillValue);

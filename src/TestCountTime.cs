@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SoundScripts;
+using static SoundScripts;
 using UnityEngine;
 using UnityEngine.UI;
 using Random = System.Random;

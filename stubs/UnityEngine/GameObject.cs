@@ -64,6 +64,7 @@ namespace UnityEngine
 
         public Component GetComponent(Type t) { return components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed); }
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
