@@ -24,6 +24,7 @@ namespace UnityEngine
         static bool building;
         static float fixedTime;
         static string pendingScene;
+        static int pendingFrames;
         static AsyncOperation pendingOperation;
         /// <summary>Exceptions thrown by scripts; Unity logs them and goes on, so does this loop.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
@@ -67,6 +68,7 @@ namespace UnityEngine
         internal static AsyncOperation LoadSceneAsync(string name)
         {
             pendingScene = name;
+            pendingFrames = 0;
             return pendingOperation = new AsyncOperation();
         }
 
@@ -167,12 +169,15 @@ namespace UnityEngine
             RunRoutines(true);
             foreach (var l in later.Where(l => l.Key <= Time.time).ToList()) { later.Remove(l); l.Value(); }
             Input.EndFrame();
-            if (pendingScene != null)
+            // A requested scene stands at 0.9 for a shown frame, then activates.
+            if (pendingScene != null && ++pendingFrames == 1) pendingOperation.progress = 0.9f;
+            else if (pendingScene != null && pendingFrames > 2)
             {
                 string s = pendingScene;
                 pendingScene = null;
                 LoadScene(s);
                 pendingOperation.isDone = true;
+                pendingOperation.progress = 1f;
             }
         }
 

@@ -71,7 +71,8 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
+        /// <summary>As in Unity, a scene load stands at 0.9 for a frame before the scene activates.</summary>
+        public float progress { get; internal set; }
         public bool allowSceneActivation = true;
     }
 }

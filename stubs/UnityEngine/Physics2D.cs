@@ -83,7 +83,12 @@ namespace UnityEngine
             var colliders = Colliders();
             foreach (var b in bodies.ToList())
             {
-                if (!b.gameObject.activeInHierarchy || b.gameObject.IsAsset || b.isKinematic || b.bodyType != RigidbodyType2D.Dynamic) continue;
+                if (!b.gameObject.activeInHierarchy || b.gameObject.IsAsset || b.isKinematic || b.bodyType != RigidbodyType2D.Dynamic)
+                {
+                    b.touching.Clear();
+                    if (!b.gameObject.activeInHierarchy) b.velocity = Vector2.zero;
+                    continue;
+                }
                 b.velocity += gravity * b.gravityScale * dt;
                 b.transform.position += (Vector3)(b.velocity * dt);
                 Collider2D own = b.GetComponent<Collider2D>();
