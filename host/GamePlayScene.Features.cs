@@ -61,21 +61,19 @@ namespace Host
             var am = Kit.New<ArtifactManager>(managers);
             am.costDevSpecial = 50;
             am.parentArtifact = ui.panelArtiface;
+            // The list's rows are clones named ArtifactItem0 (the draw button: press ArtifactManager DevArtifact), ArtifactItem1, ...
             var list = Kit.New<ItemControllerLimited>("ArtifactList", ui.panelArtiface.transform);
             list.content = Kit.Obj("content", list.transform).transform;
-            var item = Prefab("ArtifactItem").Add<ArtifactItem>();
-            item.txtLv = null;
-            list.itemPrefab = item;
+            list.itemPrefab = Named(Prefab("ArtifactItem").Add<ArtifactItem>());
             am.itemController = list;
             am.pResult = Popup("ResultGaCha");
-            am.pResult.Add<ResultGaCha>();
+            Named(am.pResult.Add<ResultGaCha>());
             am.detailArtiface = Popup("DetailArtifact");
-            var detail = am.detailArtiface.Add<DetailArtifact>();
+            var detail = Named(am.detailArtiface.Add<DetailArtifact>());
             detail.star = Enumerable.Range(1, 3).Select(i => Kit.Obj("star" + i, detail.transform)).ToArray();
             var dev = Popup("DevArtifact");
             am.devArtifact = dev.Add<DevScripts>();
-            dev.Add<SkeletonAnimation>();
-            am.devArtifact.devAnimation = dev.GetComponent<SkeletonAnimation>();
+            am.devArtifact.devAnimation = dev.Add<SkeletonAnimation>();
             am.devArtifact.normalTap = "normal-tap"; am.devArtifact.paidTap = "paid-tap";
             am.devArtifact.normalCrack = "normal-crack"; am.devArtifact.paidCrack = "paid-crack";
         }
@@ -90,8 +88,17 @@ namespace Host
                 a.Id = id.ToString();
                 a.stage = Stars(a.transform);
                 a.BtGet = Kit.New<ChangeImgButton>("BtGet", a.transform).gameObject;
-                return a;
+                return Named(a);
             }).ToList();
+        }
+
+        /// <summary>A row or popup whose texts show as "Owner.text" (several hold texts of the same names).</summary>
+        static T Named<T>(T owner) where T : Component
+        {
+            Kit.Fill(owner);
+            foreach (var t in owner.GetComponentsInChildren<Graphic>(true))
+                if (t is Text || t is TMP_Text) t.gameObject.name = owner.name + "." + t.gameObject.name;
+            return owner;
         }
 
         void Ranking()

@@ -18,6 +18,7 @@ public class ItemControllerLimited : MonoBehaviour
         while (lstItem.Count < maxItem)
         {
             lstItem.Add(Instantiate(itemPrefab, content));
+            lstItem[lstItem.Count - 1].name = itemPrefab.name + (lstItem.Count - 1);
         }
         for (int i = 0; i < lstItem.Count; i++)
         {

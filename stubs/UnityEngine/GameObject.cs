@@ -49,7 +49,6 @@ namespace UnityEngine
         {
             var c = (Component)Activator.CreateInstance(t, true);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             if (c is MonoBehaviour mb) Engine.behaviours.Add(mb);
             return c;

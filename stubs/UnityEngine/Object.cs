@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        public virtual string name { get; set; }
         internal bool destroyed;
 
         public static bool operator ==(Object a, Object b)
