@@ -104,6 +104,17 @@ namespace Host
             r.scrollCurrent = Kit.Obj("scrollCurrent", r.pRanking);
             r.btGet = Kit.New<ChangeImgButton>("btGet", r.pRanking.transform).gameObject;
             r.lstItem = Kit.Many<ItemRanking>("RankItem", r.scrollCurrent.transform, 10);
+            // A row shows as "RankItemN.txtName: ..."; the player's row is marked by its img.
+            foreach (var row in r.lstItem)
+            {
+                row.img = Kit.Label("img", row.transform, "(you)").gameObject;
+                foreach (var t in row.GetComponentsInChildren<Text>(true)) t.gameObject.name = row.name + "." + t.gameObject.name;
+            }
+            r.lbUpdating = Kit.Label("lbUpdating", r.pRanking.transform, "Updating...").gameObject;
+            r.lbRankUp = Kit.Label("lbRankUp", r.pRanking.transform, "RANK UP").gameObject;
+            // The league's texts sit in the panel; only the button that opens it is on the main screen.
+            Kit.Fill(r);
+            foreach (Transform t in r.transform) if (t.gameObject != r.BtRanking) t.SetParent(r.pRanking.transform, false);
         }
 
         void Post()

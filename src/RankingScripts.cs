@@ -108,6 +108,9 @@ public class RankingScripts : MonoBehaviour, IListener
     void Start()
     {
         staticScript = this;
+        EventManager.Instance.AddListener(EVENT_TYPE.RETURN_GAME, this);
+        GetPoint();
+        StartRanking();
     }
     public void OnEvent(EVENT_TYPE Event_Type, Component Sender, object Pram = null)
     {

@@ -2,9 +2,13 @@
 // HTTP/1.1 server on 127.0.0.1:80 keeping devices, leagues, points, names and feedback in memory.
 // Replies are [status, message, data] with HTTP 200 (the status is read from the JSON); data is
 // [group_id, level, members, seconds_left] for a join and [group_id, level, seconds_left,
-// top ten [points, uuid, name]] for a ranking. Setting: RANKSERVER_LEAGUE_SECONDS (default 86400).
+// top ten [points, uuid, name]] for a ranking. Settings: RANKSERVER_LEAGUE_SECONDS (default 86400);
+// RANKSERVER_PATH, the JSON file the state is kept in across runs like a real server's (default
+// rankserver.json in the working folder; "" keeps it in memory only), since the game keeps its
+// group id in its prefs and never joins again while the server doesn't know that group.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -31,12 +35,24 @@ public static class RankServer
     static readonly Dictionary<string, int> deviceLeague = new Dictionary<string, int>();
     static readonly object gate = new object();
     static int nextId = 1;
+    public static bool Down;                                          // a test takes the server down: connections close unanswered
+    public static string StatePath = Environment.GetEnvironmentVariable("RANKSERVER_PATH") ?? "rankserver.json";
+    static readonly JsonSerializerOptions fields = new JsonSerializerOptions { IncludeFields = true };
 
     /// <summary>Listens on 127.0.0.1:port in the background; throws SocketException if the port is taken.</summary>
     public static void Listen(int port)
     {
         TcpListener l = new TcpListener(IPAddress.Loopback, port);
         l.Start();
+        if (StatePath != "" && File.Exists(StatePath))
+        {
+            JsonElement[] st = JsonSerializer.Deserialize<JsonElement[]>(File.ReadAllText(StatePath));
+            nextId = st[0].GetInt32();
+            foreach (League g in st[1].Deserialize<List<League>>(fields)) Leagues[g.id] = g;
+            foreach (var kv in st[2].Deserialize<Dictionary<string, string>>()) names[kv.Key] = kv.Value;
+            foreach (var kv in st[3].Deserialize<Dictionary<string, int>>()) deviceLeague[kv.Key] = kv.Value;
+            Feedbacks.AddRange(st[4].Deserialize<List<Dictionary<string, string>>>());
+        }
         new Thread(() => { while (true) { TcpClient c = l.AcceptTcpClient(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); } }) { IsBackground = true }.Start();
     }
 
@@ -45,6 +61,7 @@ public static class RankServer
         using (c)
         using (NetworkStream ns = c.GetStream())
         {
+            if (Down) return;
             try
             {
                 List<byte> buf = new List<byte>();
@@ -61,7 +78,12 @@ public static class RankServer
                 Dictionary<string, string> args = Form(q < 0 ? "" : target.Substring(q + 1));
                 foreach (KeyValuePair<string, string> kv in Form(Encoding.UTF8.GetString(body))) args[kv.Key] = kv.Value;
                 string reply;
-                lock (gate) reply = Handle(line[0] + " " + path, args);
+                lock (gate)
+                {
+                    reply = Handle(line[0] + " " + path, args);
+                    if (StatePath != "" && line[0] == "POST")
+                        File.WriteAllText(StatePath, JsonSerializer.Serialize(new object[] { nextId, Leagues.Values, names, deviceLeague, Feedbacks }, fields));
+                }
                 byte[] rb = Encoding.UTF8.GetBytes(reply ?? "not found");
                 string status = reply == null ? "404 Not Found" : "200 OK";
                 string type = reply == null ? "text/plain" : "application/json";
