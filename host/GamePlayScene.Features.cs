@@ -168,6 +168,7 @@ namespace Host
             ntp.videoads = video;
             var evolve = Kit.New<EffectEvolveMember>("EffectEvolveMember", world);
             evolve.gameObject.Add<SkeletonAnimation>();
+            evolve.gameObject.Add<TimeLifeSpine>().TimeLife = 2f;  // the evolve / hire effect hides itself
             Text(Kit.Label("txtHarvest", ntp.BtHarvest.transform), 2009);
             Text(Kit.Label("txtReturn", field.BtReturnGame.transform), 2008);
         }
