@@ -17,7 +17,8 @@ public abstract class PlayTest : IDisposable
     protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
     protected Game game;
 
-    protected PlayTest() { PlayerPrefs.path = prefs; }
+    /// <summary>A fixed seed: treasure blocks, crits and popups come the same way each run.</summary>
+    protected PlayTest() { PlayerPrefs.path = prefs; UnityEngine.Random.InitState(7); }
     public void Dispose() { File.Delete(prefs); }
 
     /// <summary>A start of the player: boot, the loading screen, gamePlay.</summary>
