@@ -119,6 +119,18 @@ namespace Host
             returnGame = Kit.New<ReturnGameScripts>(canvas);
             returnGame.bConfirmReturn = Popup("ConfirmReturn");
             returnGame.bShareReturn = Popup("ShareReturn");
+            returnGame.txtBonusReturn = Kit.New<TextMeshProUGUI>("txtBonusReturn", returnGame.bConfirmReturn.transform);
+            // The summary board: its texts, the icons' row, the background whose corners (pos, pos2) bound the capture.
+            var board = returnGame.bShareReturn.transform;
+            returnGame.txtStage = Kit.New<TextMeshProUGUI>("txtStage", board); returnGame.txtMaxstage = Kit.New<TextMeshProUGUI>("txtMaxstage", board);
+            returnGame.txtDamge = Kit.New<TextMeshProUGUI>("txtDamge", board); returnGame.txtDPS = Kit.New<TextMeshProUGUI>("txtDPS", board);
+            returnGame.item = Kit.Obj("item", board).transform;
+            returnGame.img = new GameObject("img", typeof(RectTransform)).Add<Image>();
+            returnGame.img.transform.SetParent(board, false);
+            returnGame.pos = Kit.Obj("pos", board).At(-2, -2).transform;
+            returnGame.pos2 = Kit.Obj("pos2", board).At(2, 2).transform;
+            returnGame.btOk = Kit.Obj("btOk", board); returnGame.btClose = Kit.Obj("btClose", board);
+            returnGame.BtFb = Kit.Obj("BtFb", board); returnGame.BtTw = Kit.Obj("BtTw", board);
             returnGame.itemShare = Prefab("ItemShare");
             returnGame.itemShare.Add<Image>();
             returnGame.returnEffect = Kit.New<SkeletonAnimation>("returnEffect", world);

@@ -1,0 +1,50 @@
+// Jobs 9 and 14-17 (return, shop, ads and sharing, settings, menu, back key and tutorial) through the
+// host's own scenes, driven as a player would, and the rules they rest on.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ReturnShopConfigTests : PlayTest
+{
+    /// <summary>A player saved at the given depth, past the tutorials before the return one.</summary>
+    string StartAt(int deep, params (string key, string value)[] saved)
+    {
+        PlayerPrefs.SetInt("deep", deep);
+        foreach (var t in new[] { "1", "2", "3", "4", "5", "6", "7", "8", "82" }) PlayerPrefs.SetInt("Tutorial" + t, 1);
+        foreach (var s in saved) PlayerPrefs.SetString(s.key, s.value);
+        PlayerPrefs.Save();
+        return Start();
+    }
+    static bool Active(string name) { return GameObject.Find(name) != null; }
+
+    [Fact]
+    public void Job9_ReturnFromTheReturnStageShowsTheBoardResetsAndDropsTheBonusAsIron()
+    {
+        string screen = StartAt(100, ("coin", "5000"), ("iron", "3"), ("ruby", "7"), ("LvMember1", "9"), ("Hire", "2"));
+        Assert.Equal("txtReturn: Return", Line(screen, "txtReturn"));
+        game.Run("press ReturnGameScripts ReturnGame");
+        Assert.Equal("txtBonusReturn: 2", Line(game.Run("show"), "txtBonusReturn"));
+        game.Run("press ReturnGameScripts ConfirmReturn");
+        Assert.False(Active("btOk"));
+        game.Run("wait 0.2");
+        screen = game.Run("show");
+        Assert.True(Active("btOk"));
+        Assert.Equal("txtStage: 100", Line(screen, "txtStage"));
+        Assert.Equal("txtMaxstage: 100", Line(screen, "txtMaxstage"));
+        Assert.Equal(2, GameObject.Find("item").transform.childCount);  // the icons of the hero and member 2
+
+        game.Run("press ReturnGameScripts OnReturnGame");
+        game.Run("wait 2");
+        Assert.Equal(0, Field.StageNumber);
+        Assert.Equal(0, ScoreManager.staticScripts.Coin);
+        Assert.Equal(1, HeroScripts.staticScripts.GetLevel);
+        Assert.Empty(GameManager.staticScripts.lstHire);
+        Assert.Equal(1, PlayerPrefs.GetInt("ReturnGame"));
+        NextTutorial();
+        game.Run("wait 15");
+        Assert.Equal(3 + 2, ScoreManager.staticScripts.Iron);
+        Assert.Equal(7, ScoreManager.staticScripts.Ruby);
+        Assert.False(Active("BtReturnGame"));
+        Assert.Empty(Engine.errors);
+    }
+}
