@@ -20,6 +20,8 @@ namespace Host
             ui.BtMenu.Add<Animator>();
             ui.panel = Kit.Obj("Menu", canvas);
             ui.topMenu = Kit.New<TopMenuScripts>("TopMenu", ui.panel.transform);
+            ui.topMenu.titleCharacter = Title(2001); ui.topMenu.titleDev = Title(2002); ui.topMenu.titleShop = Title(2003);
+            ui.topMenu.titleAchiv = Title(2004); ui.topMenu.titleConfig = Title(2005);
             ui.panelCharacter = Kit.Obj("PanelCharacter", ui.panel);
             ui.panelArtiface = Kit.Obj("PanelArtifact", ui.panel);
             ui.panelShop = Kit.Obj("PanelShop", ui.panel);
@@ -42,6 +44,8 @@ namespace Host
             gameManager.Alert = alert;
         }
 
+        /// <summary>A top title of the menu: the tab's name from commonText.</summary>
+        GameObject Title(int textId) { return Text(Kit.Label("title", ui.topMenu.transform), textId).gameObject; }
         GameObject Tab(string name, int textId)
         {
             var bt = Kit.Obj(name, ui.panel);

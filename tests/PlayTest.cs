@@ -17,7 +17,7 @@ public abstract class PlayTest : IDisposable
     protected readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
     protected Game game;
 
-    protected PlayTest() { PlayerPrefs.path = prefs; }
+    protected PlayTest() { PlayerPrefs.path = prefs; PlayerPrefs.Reload(); }
     public void Dispose() { File.Delete(prefs); }
 
     /// <summary>A start of the player: boot, the loading screen, gamePlay.</summary>

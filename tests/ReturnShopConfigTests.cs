@@ -47,4 +47,71 @@ public class ReturnShopConfigTests : PlayTest
         Assert.False(Active("BtReturnGame"));
         Assert.Empty(Engine.errors);
     }
+
+    [Fact]
+    public void Job16_TheMenuOpensOnTheCharacterTabSwitchesTabsAndTheBackKeyClosesIt()
+    {
+        StartAt(0);
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        Assert.True(Active("PanelCharacter"));
+        Assert.Equal("title: Character", Line(game.Run("show"), "title"));
+        game.Run("press UIManager ShowShop");
+        game.Run("wait 0.1");
+        Assert.True(Active("PanelShop"));
+        Assert.False(Active("PanelCharacter"));
+        Assert.Equal("title: Shop", Line(game.Run("show"), "title"));
+        game.Run("press UIManager Hide");
+        Assert.False(Active("Menu"));
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        game.Run("back");
+        Assert.False(Active("Menu"));
+        Assert.False(game.Quit);
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void Job16_TheFirstTutorialStepsShowTheirTextsAdvanceWithProgressAndAreSaved()
+    {
+        string screen = Start();
+        Assert.Equal("txtTutorial: Tap the blocks to dig!", Line(screen, "txtTutorial"));
+        Assert.True(Active("TapIcon"));
+        game.Run("back");  // an open tutorial keeps the back key
+        Assert.True(Active("Tutorial"));
+        game.Run("tap 360 500");
+        Assert.False(Active("Tutorial"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Tutorial1"));
+        for (int i = 0; i < 300 && !Active("Tutorial"); i++) { game.Run("tap 360 500"); game.Run("wait 0.2"); }
+        Assert.Equal("txtTutorial: You have enough coins. Open the menu.", Line(game.Run("show"), "txtTutorial"));
+        Assert.True(Active("TapIcon"));
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        Assert.Equal("txtTutorial: Tap Level Up to make the hero stronger.", Line(game.Run("show"), "txtTutorial"));
+        game.Run("press HeroItem LevelUp");
+        Assert.False(Active("Tutorial"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Tutorial2"));
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void BackKeyClosesTheReturnBoardsFirstThenTheMenuAndQuitsWhenNothingIsOpen()
+    {
+        StartAt(100);
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        game.Run("press ReturnGameScripts ReturnGame");
+        game.Run("back");
+        Assert.False(Active("ConfirmReturn"));
+        Assert.True(Active("Menu"));
+        game.Run("press ReturnGameScripts ConfirmReturn");
+        game.Run("back");
+        Assert.False(Active("ShareReturn"));
+        Assert.True(Active("Menu"));
+        game.Run("back");
+        Assert.False(Active("Menu"));
+        Assert.False(game.Quit);
+        game.Run("back");
+        Assert.True(game.Quit);
+    }
 }
