@@ -168,7 +168,10 @@ namespace Host
             c.pRateGame = rateGame;
             field.pRateGame = rateGame;
             c.pAuthor = Popup("Author");
+            c.pAuthor.Add<AuthorScripts>();
+            Text(Kit.Label("txtAuthor", c.pAuthor.transform), 2020);
             c.pLanguage = Popup("Language");
+            Text(Kit.Label("txtLanguage", c.pLanguage.transform), 2018);
             // ChangeLang.ChangeLanguage(int) is the language buttons' call: press Language ChangeLanguage 4
             c.pLanguage.Add<ChangeLang>();
         }

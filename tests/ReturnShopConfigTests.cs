@@ -114,4 +114,58 @@ public class ReturnShopConfigTests : PlayTest
         game.Run("back");
         Assert.True(game.Quit);
     }
+
+    void ShowOptions()
+    {
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        game.Run("press UIManager ShowOption");
+        game.Run("wait 0.1");
+    }
+
+    [Fact]
+    public void Job15_SettingsChangeVolumeLanguageAndNotificationsAndShowTheCredits()
+    {
+        StartAt(0);
+        ShowOptions();
+        Assert.Equal("txtBtBGMChange: Medium", Line(game.Run("show"), "txtBtBGMChange"));
+        game.Run("press ConfigScripts ChangeBgVolum");
+        game.Run("press ConfigScripts ChangeSoundVolume");
+        string screen = game.Run("show");
+        Assert.Equal("txtBtBGMChange: Low", Line(screen, "txtBtBGMChange"));
+        Assert.Equal("txtBtSoundChange: Low", Line(screen, "txtBtSoundChange"));
+        Assert.Equal(0.25f, PlayerPrefs.GetFloat("SoundVolume"));
+
+        game.Run("press ConfigScripts ChangeLanguage");
+        game.Run("press Language ChangeLanguage 3");
+        screen = game.Run("show");
+        Assert.Equal("title: Settings (ja)", Line(screen, "title"));
+        Assert.Equal("txtBtBGMChange: Low (ja)", Line(screen, "txtBtBGMChange"));
+        Assert.Equal(3, PlayerPrefs.GetInt("Language"));
+
+        game.Run("press ConfigScripts TurnOnNotification");
+        Assert.Empty(UM_NotificationController.instance.notifications);
+        Assert.Equal(0, PlayerPrefs.GetInt("OnNotification"));
+        game.Run("press ConfigScripts TurnOnNotification");
+        Assert.Equal(3, UM_NotificationController.instance.notifications.Count);
+
+        game.Run("press ConfigScripts ShowAuthor");
+        Assert.Equal("txtAuthor: Credits (ja)", Line(game.Run("show"), "txtAuthor"));
+        game.Run("press Author Hide");
+        Assert.False(Active("Author"));
+        Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void MusicVolumeStepsToOffThenBackToHighAndIsKeptAcrossARestart()
+    {
+        StartAt(0);
+        ShowOptions();
+        var labels = Enumerable.Range(0, 3).Select(i => Line(game.Run("press ConfigScripts ChangeBgVolum") + game.Run("show"), "txtBtBGMChange"));
+        Assert.Equal(new[] { "txtBtBGMChange: Low", "txtBtBGMChange: Off", "txtBtBGMChange: High" }, labels);
+        game.Run("quit");
+        Start();
+        ShowOptions();
+        Assert.Equal("txtBtBGMChange: High", Line(game.Run("show"), "txtBtBGMChange"));
+    }
 }
