@@ -37,11 +37,11 @@ namespace Host
             Engine.LoadScene("loading");
         }
 
-        /// <summary>A new process starts with the scripts' statics unset: instances, events, and the
-        /// "already created" flags of the sound objects kept across scenes.</summary>
+        /// <summary>A new process starts with the scripts' statics unset: instances, events (the
+        /// scripts' and Tapjoy's), and the "already created" flags of the sound objects kept across scenes.</summary>
         static void ResetStatics()
         {
-            foreach (var t in typeof(GameManager).Assembly.GetTypes().Where(t => t.Namespace == null && !t.IsGenericTypeDefinition))
+            foreach (var t in typeof(GameManager).Assembly.GetTypes().Where(t => (t.Namespace == null || t.Namespace == "TapjoyUnity") && !t.IsGenericTypeDefinition))
                 foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
                     if (f.IsLiteral || f.IsInitOnly) continue;

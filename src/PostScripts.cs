@@ -48,6 +48,7 @@ public class PostScripts : MonoBehaviour, IListener
 		}	
         StartCoroutine(CouroutinePost());
         VideoAdManager.OnCompleteVideo += HandleOnCompleteVideo;
+        ShareControl.OnShare += HandleOnShare;
 		EventManager.Instance.AddListener(EVENT_TYPE.RETURN_GAME, this);
     }
 

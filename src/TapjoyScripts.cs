@@ -38,6 +38,7 @@ public class TapjoyScripts : MonoBehaviour {
         if (PlayerPrefs.HasKey("TotalCoinGet")) {
             totalCoinGet = PlayerPrefs.GetInt("TotalCoinGet");
         }
+        TapjoyConnect();
     }
 
     public void TapjoyConnect() {

@@ -168,4 +168,37 @@ public class ReturnShopConfigTests : PlayTest
         ShowOptions();
         Assert.Equal("txtBtBGMChange: High", Line(game.Run("show"), "txtBtBGMChange"));
     }
+
+    [Fact]
+    public void Job14_APurchaseFailsUnlessApprovedTheOfferWallEarnsNothingAndASharedPostOffersItsReward()
+    {
+        StartAt(0, ("ruby", "7"));
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.4");
+        game.Run("press UIManager ShowShop");
+        game.Run("wait 0.1");
+        Assert.Equal("txtCost: $0.99", Line(game.Run("show"), "txtCost"));
+        game.Run("press ItemShop0 BuyRuby");
+        Assert.Equal("txtAlert: buy fail ", Line(game.Run("show"), "txtAlert"));
+        Assert.Equal(7, ScoreManager.staticScripts.Ruby);
+        game.Run("wait 2");
+        Assert.False(Active("Alert"));
+        UM_InAppPurchaseManager.TestApproveNextPurchase();
+        game.Run("press ItemShop1 BuyRuby");
+        Assert.Equal("txtAlert: buy success, you get 550 ruby", Line(game.Run("show"), "txtAlert"));
+        Assert.Equal(7 + 550, ScoreManager.staticScripts.Ruby);
+
+        game.Run("press ShopScripts ShowOfferWall");
+        game.Run("wait 4");
+        Assert.True(PlayerPrefs.HasKey("TotalCoinGet"));  // Tapjoy connected and gave its balance
+        Assert.Equal(7 + 550, ScoreManager.staticScripts.Ruby);
+        game.Run("press UIManager Hide");
+
+        game.Run("press Post ShareFb");
+        game.Run("wait 0.1");
+        Assert.True(PostScripts.staticScripts.BoardNotify.activeSelf);
+        Assert.True(PostScripts.staticScripts.BtGet.activeSelf);
+        Assert.False(Active("LoadingOverlay"));
+        Assert.Empty(Engine.errors);
+    }
 }
