@@ -31,6 +31,7 @@ namespace Host
             Config();
             Misc();
             Tutorial();
+            Remaining();
         }
 
         void Skills()
@@ -170,6 +171,7 @@ namespace Host
             c.pAuthor = Popup("Author");
             c.pAuthor.Add<AuthorScripts>();
             Text(Kit.Label("txtAuthor", c.pAuthor.transform), 2020);
+            Kit.New<Image>("Logo", c.pAuthor.transform).gameObject.Add<ChangeLogo>();  // the title by language
             c.pLanguage = Popup("Language");
             Text(Kit.Label("txtLanguage", c.pLanguage.transform), 2018);
             // ChangeLang.ChangeLanguage(int) is the language buttons' call: press Language ChangeLanguage 4
@@ -224,6 +226,17 @@ namespace Host
             tutorial.BtReturn = field.BtReturnGame;
             state.pTutorial = popup;
             state.tutorial = tutorialPopup;
+        }
+
+        /// <summary>The FPS counter, and the character list's scroll (on while the panel shows) with its rows.</summary>
+        void Remaining()
+        {
+            var fps = Kit.New<FpsCount>("Fps", canvas);
+            fps.txt = Kit.Label("txtFps", fps.transform);
+            var scroll = heroRow.transform.parent.gameObject;
+            scroll.Add<ScrollRect>();
+            scroll.Add<ScrollControl>();
+            foreach (var row in memberRows.Prepend(heroRow)) row.gameObject.Add<ItemScrollControl>();
         }
 
         /// <summary>Five stars (StarScripts) shown as a rating or an achievement stage.</summary>

@@ -151,6 +151,7 @@ public class ReturnShopConfigTests : PlayTest
 
         game.Run("press ConfigScripts ShowAuthor");
         Assert.Equal("txtAuthor: Credits (ja)", Line(game.Run("show"), "txtAuthor"));
+        Assert.Equal("titleJp", GameObject.Find("Logo").GetComponent<UnityEngine.UI.Image>().sprite.name);
         game.Run("press Author Hide");
         Assert.False(Active("Author"));
         Assert.Empty(Engine.errors);
