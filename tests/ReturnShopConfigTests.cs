@@ -49,6 +49,21 @@ public class ReturnShopConfigTests : PlayTest
     }
 
     [Fact]
+    public void TheReturnBonusGrowsWithTheStageAndFifteenOrMoreDropsAsFifteenPiecesOfIron()
+    {
+        StartAt(250);
+        game.Run("press ReturnGameScripts ReturnGame");
+        Assert.Equal("txtBonusReturn: 65", Line(game.Run("show"), "txtBonusReturn"));  // floor(((250 - 75) / 15) ^ 1.7)
+        game.Run("press ReturnGameScripts ConfirmReturn");
+        game.Run("press ReturnGameScripts OnReturnGame");
+        game.Run("wait 2.5");
+        Assert.Equal(15, Object.FindObjectsOfType<RubyScripts>().Count(r => !r.IsRuby));
+        NextTutorial();
+        game.Run("wait 15");
+        Assert.Equal(65, ScoreManager.staticScripts.Iron);
+    }
+
+    [Fact]
     public void Job16_TheMenuOpensOnTheCharacterTabSwitchesTabsAndTheBackKeyClosesIt()
     {
         StartAt(0);
