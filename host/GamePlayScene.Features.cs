@@ -31,6 +31,7 @@ namespace Host
             Config();
             Misc();
             Tutorial();
+            Remaining();
         }
 
         void Skills()
@@ -137,6 +138,18 @@ namespace Host
             returnGame = Kit.New<ReturnGameScripts>(canvas);
             returnGame.bConfirmReturn = Popup("ConfirmReturn");
             returnGame.bShareReturn = Popup("ShareReturn");
+            returnGame.txtBonusReturn = Kit.New<TextMeshProUGUI>("txtBonusReturn", returnGame.bConfirmReturn.transform);
+            // The summary board: its texts, the icons' row, the background whose corners (pos, pos2) bound the capture.
+            var board = returnGame.bShareReturn.transform;
+            returnGame.txtStage = Kit.New<TextMeshProUGUI>("txtStage", board); returnGame.txtMaxstage = Kit.New<TextMeshProUGUI>("txtMaxstage", board);
+            returnGame.txtDamge = Kit.New<TextMeshProUGUI>("txtDamge", board); returnGame.txtDPS = Kit.New<TextMeshProUGUI>("txtDPS", board);
+            returnGame.item = Kit.Obj("item", board).transform;
+            returnGame.img = new GameObject("img", typeof(RectTransform)).Add<Image>();
+            returnGame.img.transform.SetParent(board, false);
+            returnGame.pos = Kit.Obj("pos", board).At(-2, -2).transform;
+            returnGame.pos2 = Kit.Obj("pos2", board).At(2, 2).transform;
+            returnGame.btOk = Kit.Obj("btOk", board); returnGame.btClose = Kit.Obj("btClose", board);
+            returnGame.BtFb = Kit.Obj("BtFb", board); returnGame.BtTw = Kit.Obj("BtTw", board);
             returnGame.itemShare = Prefab("ItemShare");
             returnGame.itemShare.Add<Image>();
             returnGame.returnEffect = Kit.New<SkeletonAnimation>("returnEffect", world);
@@ -174,7 +187,11 @@ namespace Host
             c.pRateGame = rateGame;
             field.pRateGame = rateGame;
             c.pAuthor = Popup("Author");
+            c.pAuthor.Add<AuthorScripts>();
+            Text(Kit.Label("txtAuthor", c.pAuthor.transform), 2020);
+            Kit.New<Image>("Logo", c.pAuthor.transform).gameObject.Add<ChangeLogo>();  // the title by language
             c.pLanguage = Popup("Language");
+            Text(Kit.Label("txtLanguage", c.pLanguage.transform), 2018);
             // ChangeLang.ChangeLanguage(int) is the language buttons' call: press Language ChangeLanguage 4
             c.pLanguage.Add<ChangeLang>();
         }
@@ -228,6 +245,17 @@ namespace Host
             tutorial.BtReturn = field.BtReturnGame;
             state.pTutorial = popup;
             state.tutorial = tutorialPopup;
+        }
+
+        /// <summary>The FPS counter, and the character list's scroll (on while the panel shows) with its rows.</summary>
+        void Remaining()
+        {
+            var fps = Kit.New<FpsCount>("Fps", canvas);
+            fps.txt = Kit.Label("txtFps", fps.transform);
+            var scroll = heroRow.transform.parent.gameObject;
+            scroll.Add<ScrollRect>();
+            scroll.Add<ScrollControl>();
+            foreach (var row in memberRows.Prepend(heroRow)) row.gameObject.Add<ItemScrollControl>();
         }
 
         /// <summary>Five stars (StarScripts) shown as a rating or an achievement stage.</summary>

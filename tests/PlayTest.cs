@@ -18,7 +18,7 @@ public abstract class PlayTest : IDisposable
     protected Game game;
 
     /// <summary>A fixed seed: treasure blocks, crits and popups come the same way each run.</summary>
-    protected PlayTest() { PlayerPrefs.path = prefs; UnityEngine.Random.InitState(7); }
+    protected PlayTest() { PlayerPrefs.path = prefs; PlayerPrefs.Reload(); UnityEngine.Random.InitState(7); }
     public void Dispose() { File.Delete(prefs); }
 
     /// <summary>A start of the player: boot, the loading screen, gamePlay.</summary>
