@@ -49,9 +49,12 @@ namespace Host
                 s.ValueDefault = post[id - 1];
                 s.EffectTime = 30;
                 s.CooldownTime = 300;
+                s.txtTime = Kit.New<TextMeshProUGUI>("txtTime" + id, s.transform);
                 return s;
             }).ToList();
             skills.SkillPos = Kit.Obj("SkillPost", canvas, false);
+            skills.txtSkillPost = Kit.New<TextMeshProUGUI>("txtSkillPost", skills.SkillPos.transform);
+            skills.IconSkill = Kit.New<Image>("IconSkill", skills.SkillPos.transform);
             skills.EffectSkill = Kit.Obj("EffectSkill", world, false);
             skills.EffectSkill.Add<SkillHeroControl>().TimeShow = 2f;
         }
@@ -111,6 +114,8 @@ namespace Host
             var p = post = Kit.New<PostScripts>("Post", canvas);
             p.BtPost = Kit.Obj("BtPost", canvas, false);
             p.BoardNotify = Popup("BoardPost");
+            p.txtNotify = Kit.Label("txtNotify", p.BoardNotify.transform);
+            p.txtValue = Kit.New<TextMeshProUGUI>("txtValue", p.BoardNotify.transform);
             p.lstSpriteSkill = Kit.Sprites("postSkill", 4);
         }
 
