@@ -30,5 +30,4 @@ namespace UnityEngine
         public static int height = 1280;
         public static int sleepTimeout;
     }
-    public static class SleepTimeout { public const int NeverSleep = -1; }
 }

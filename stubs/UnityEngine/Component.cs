@@ -16,7 +16,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
 
         internal virtual void DestroyNow()
         {

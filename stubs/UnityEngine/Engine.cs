@@ -31,7 +31,7 @@ namespace UnityEngine
         public static string loadedScene { get; private set; }
         public static bool quitRequested { get; internal set; }
 
-        internal class Invocation { public MonoBehaviour owner; public string method; public float at, repeat; }
+        internal class Invocation { public MonoBehaviour owner; public string method; public float at; }
 
         public static void AddScene(string name, Action build) { scenes[name] = build; sceneOrder.Add(name); }
         public static void SetExecutionOrder(Type type, int value) { order[type] = value; }
@@ -162,7 +162,7 @@ namespace UnityEngine
             RunRoutines(false);
             foreach (var inv in invokes.Where(i => i.at <= Time.time).ToList())
             {
-                if (inv.repeat < 0) invokes.Remove(inv); else inv.at += Math.Max(inv.repeat, 0.0001f);
+                invokes.Remove(inv);
                 if (!inv.owner.destroyed) Call(inv.owner, inv.method);
             }
             foreach (var mb in Live()) if (mb.live) Call(mb, "LateUpdate");
@@ -195,9 +195,9 @@ namespace UnityEngine
         public static void Quit() { foreach (var mb in Live()) Call(mb, "OnApplicationQuit"); PlayerPrefs.Save(); }
 
         internal static void Later(float t, Action a) { later.Add(new KeyValuePair<float, Action>(Time.time + t, a)); }
-        internal static void Schedule(MonoBehaviour mb, string method, float t, float repeat)
+        internal static void Schedule(MonoBehaviour mb, string method, float t)
         {
-            invokes.Add(new Invocation { owner = mb, method = method, at = Time.time + t, repeat = repeat });
+            invokes.Add(new Invocation { owner = mb, method = method, at = Time.time + t });
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator it, string method)
@@ -222,12 +222,11 @@ namespace UnityEngine
             object w = r.waitFor;
             if (w is WaitForEndOfFrame) return endOfFrame;
             if (endOfFrame) return false;
-            if (w == null || w is WaitForFixedUpdate) return Time.frameCount > r.yieldFrame;
+            if (w == null) return Time.frameCount > r.yieldFrame;
             if (w is WaitForSeconds) return Time.time >= r.resumeAt;
             if (w is Coroutine c) return c.done;
             if (w is AsyncOperation op) return op.isDone;
             if (w is WWW www) { www.Wait(); return true; }
-            if (w is IEnumerator e) return !e.MoveNext();
             return Time.frameCount > r.yieldFrame;
         }
 
@@ -248,7 +247,7 @@ namespace UnityEngine
             catch (Exception e) { Report(e); more = false; }
             if (!more || r.done) { r.done = true; return; }
             object w = r.iterator.Current;
-            if (w is IEnumerator nested && !(w is CustomYieldInstruction)) w = StartRoutine(r.owner, nested, null) ?? (object)new Coroutine { done = true };
+            if (w is IEnumerator nested) w = StartRoutine(r.owner, nested, null) ?? (object)new Coroutine { done = true };
             r.waitFor = w;
             r.yieldFrame = Time.frameCount;
             if (w is WaitForSeconds ws) r.resumeAt = Time.time + ws.seconds;

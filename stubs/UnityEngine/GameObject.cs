@@ -72,21 +72,11 @@ namespace UnityEngine
             return transform.Subtree().Where(g => includeInactive || g.activeInHierarchy)
                 .SelectMany(g => g.components).Where(c => !c.destroyed).OfType<T>().ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
 
         public static GameObject Find(string name)
         {
             return Engine.objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy && !g.IsAsset);
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
         public static GameObject FindGameObjectWithTag(string tag)
         {
             return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy && !g.IsAsset);

@@ -14,16 +14,12 @@ namespace UnityEngine
 
     public static class Input
     {
-        static readonly HashSet<int> downButtons = new HashSet<int>(), upButtons = new HashSet<int>(), heldButtons = new HashSet<int>();
+        static readonly HashSet<int> downButtons = new HashSet<int>();
         static readonly HashSet<KeyCode> downKeys = new HashSet<KeyCode>(), upKeys = new HashSet<KeyCode>();
         static Touch[] frameTouches = new Touch[0];
         public static Vector3 mousePosition { get; private set; }
         public static Touch[] touches { get { return frameTouches; } }
-        public static int touchCount { get { return frameTouches.Length; } }
-        public static Touch GetTouch(int i) { return frameTouches[i]; }
         public static bool GetMouseButtonDown(int b) { return downButtons.Contains(b); }
-        public static bool GetMouseButtonUp(int b) { return upButtons.Contains(b); }
-        public static bool GetMouseButton(int b) { return heldButtons.Contains(b) || downButtons.Contains(b); }
         public static bool GetKeyDown(KeyCode k) { return downKeys.Contains(k); }
         public static bool GetKeyUp(KeyCode k) { return upKeys.Contains(k); }
 
@@ -38,11 +34,10 @@ namespace UnityEngine
         public static void Key(KeyCode k) { downKeys.Add(k); upKeys.Add(k); }
         internal static void EndFrame()
         {
-            if (downButtons.Contains(0)) upButtons.Add(0); else upButtons.Clear();
             downButtons.Clear(); downKeys.Clear(); upKeys.Clear();
             frameTouches = new Touch[0];
         }
-        internal static void Clear() { EndFrame(); upButtons.Clear(); }
+        internal static void Clear() { EndFrame(); }
     }
 
     public enum KeyCode { None, Escape, Return, Space, Backspace }

@@ -44,7 +44,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.objects.Where(g => g.activeInHierarchy && !g.IsAsset)

@@ -6,7 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force, Impulse }
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
 
     public class Rigidbody2D : Component
@@ -17,11 +16,8 @@ namespace UnityEngine
         public RigidbodyType2D bodyType;
         internal readonly HashSet<Collider2D> touching = new HashSet<Collider2D>();
         public Rigidbody2D() { Physics2D.bodies.Add(this); }
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-        public void AddForce(Vector2 force, ForceMode2D mode)
-        {
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1f);
-        }
+        /// <summary>A force over one fixed step.</summary>
+        public void AddForce(Vector2 force) { velocity += force / mass * Time.fixedDeltaTime; }
     }
 
     public class Collider2D : Behaviour
@@ -45,11 +41,6 @@ namespace UnityEngine
     {
         public Vector2 size = Vector2.one;
         internal override Vector2 HalfSize { get { return size / 2f; } }
-    }
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius = 0.5f;
-        internal override Vector2 HalfSize { get { return new Vector2(radius, radius); } }
     }
 
     public class Collision2D

@@ -31,8 +31,6 @@ namespace UnityEngine
             if (gameObject != null) Engine.Activate(gameObject);
         }
         public void SetAsLastSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentValue != null) { parentValue.children.Remove(this); parentValue.children.Insert(0, this); } }
-        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
         public Transform Find(string n)
         {
             foreach (Transform c in children) if (c.name == n || c.gameObject.name == n) return c;
@@ -54,7 +52,6 @@ namespace UnityEngine
             set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -62,8 +59,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
-        public void Translate(Vector3 d) { position += d; }
-        public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
 
         internal IEnumerable<GameObject> Subtree()
         {
