@@ -4,7 +4,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public Material material;
         /// <summary>The object's transform when the scene gave it a RectTransform, else null.</summary>
         public RectTransform rectTransform { get { return transform as RectTransform; } }

@@ -7,6 +7,5 @@ namespace UnityEngine.UI
         public Sprite sprite;
         public Type type;
         public float fillAmount = 1f;
-        public bool preserveAspect;
     }
 }

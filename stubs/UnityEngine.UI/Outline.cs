@@ -4,7 +4,6 @@ namespace UnityEngine.UI
     public class Shadow : MonoBehaviour
     {
         public Color effectColor = new Color(0, 0, 0, 0.5f);
-        public Vector2 effectDistance = new Vector2(1, -1);
     }
 
     public class Outline : Shadow { }

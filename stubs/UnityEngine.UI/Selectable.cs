@@ -25,7 +25,7 @@ namespace UnityEngine.UI
     public class ScrollRect : MonoBehaviour
     {
         public RectTransform content;
-        public bool horizontal = true, vertical = true;
-        public float verticalNormalizedPosition, horizontalNormalizedPosition;
+        public bool vertical = true;
+        public float verticalNormalizedPosition;
     }
 }

@@ -16,16 +16,12 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        /// <summary>Recorded: parameter values set, and the last state played or trigger set.</summary>
+        /// <summary>Recorded: parameter values set, and the last state played.</summary>
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public string lastPlayed, lastTrigger;
+        public string lastPlayed;
         public float speed = 1f;
         public void SetBool(string n, bool v) { parameters[n] = v; }
-        public bool GetBool(string n) { return parameters.TryGetValue(n, out object v) && v is bool b && b; }
-        public void SetInteger(string n, int v) { parameters[n] = v; }
         public void SetFloat(string n, float v) { parameters[n] = v; }
-        public void SetTrigger(string n) { lastTrigger = n; }
-        public void ResetTrigger(string n) { if (lastTrigger == n) lastTrigger = null; }
         public void Play(string state) { lastPlayed = state; }
         public void Play(string state, int layer) { lastPlayed = state; }
     }

@@ -13,18 +13,14 @@ namespace UnityEngine
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static SystemLanguage systemLanguage = SystemLanguage.English;
         public static int targetFrameRate;
-        public static bool runInBackground;
         public static string version = "1.0";
         public static string persistentDataPath = Environment.GetEnvironmentVariable("PERSISTENT_DATA_PATH") ?? System.IO.Path.GetTempPath();
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         /// <summary>Every URL the game asked to open, in order.</summary>
         public static readonly List<string> openedUrls = new List<string>();
 
         public static void OpenURL(string url) { openedUrls.Add(url); Console.WriteLine("[OpenURL] " + url); }
         public static void Quit() { Engine.quitRequested = true; Console.WriteLine("[Application.Quit]"); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.LoadSceneAsync(name); }
-        public static void LoadLevel(string name) { Engine.LoadSceneAsync(name); }
-        public static string loadedLevelName { get { return Engine.loadedScene; } }
     }
 
     public static class SystemInfo

@@ -7,7 +7,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool mute, loop, playOnAwake = true;
+        public bool mute, loop;
         public bool isPlaying { get; private set; }
         /// <summary>Recorded: the name of the last clip played (Play or PlayOneShot) and how many plays.</summary>
         public string lastPlayed;

@@ -28,6 +28,5 @@ namespace UnityEngine
     {
         public static int width = 720;
         public static int height = 1280;
-        public static int sleepTimeout;
     }
 }

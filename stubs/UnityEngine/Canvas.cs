@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        public bool overrideSorting;
     }
 
     public class RectTransform : Transform

@@ -7,8 +7,6 @@ namespace UnityEngine
     {
         public static bool quiet = Environment.GetEnvironmentVariable("UNITY_LOG") != "1";
         public static void Log(object message) { if (!quiet) Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { if (!quiet) Console.Error.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
-        public static void LogException(Exception e) { Engine.Report(e); }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine
     {
         public Vector2 position;
         public TouchPhase phase;
-        public int fingerId;
     }
 
     public static class Input

@@ -7,11 +7,7 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-        public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int i) { return Math.Abs(i); }

@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
         public Vector2 offset;
-        public Rigidbody2D attachedRigidbody { get { return GetComponent<Rigidbody2D>(); } }
         internal virtual Vector2 HalfSize { get { return Vector2.zero; } }
         internal bool Contains(Vector2 p, out float top)
         {

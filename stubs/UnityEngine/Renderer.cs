@@ -15,15 +15,13 @@ namespace UnityEngine
         public int sortingOrder;
         public string sortingLayerName = "Default";
         public Material material;
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipX;
     }
 
     public class MeshRenderer : Renderer { }
@@ -33,6 +31,5 @@ namespace UnityEngine
         public string text;
         public Color color = Color.white;
         public int fontSize;
-        public float characterSize = 1f;
     }
 }

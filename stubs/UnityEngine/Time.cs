@@ -6,7 +6,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
         public static float realtimeSinceStartup { get; internal set; }
         public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         internal static float levelLoadTime;

@@ -14,9 +14,7 @@ namespace UnityEngine
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
-        public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
