@@ -114,7 +114,7 @@ namespace Host
                 if (m == null) continue;
                 object[] args = n == 0 ? null : new[] { Arg(arg, m.GetParameters()[0].ParameterType) };
                 try { m.Invoke(c, args); }
-                catch (TargetInvocationException e) { Engine.errors.Add(e.InnerException); Console.Error.WriteLine("Exception: " + e.InnerException); }
+                catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
                 Engine.Step(Step);
                 return "";
             }
