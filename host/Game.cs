@@ -85,6 +85,11 @@ namespace Host
                     Input.Key(KeyCode.Escape);
                     Engine.Step(Step);
                     return "";
+                case "pause":
+                case "resume":
+                    Engine.Pause(w[0] == "pause");
+                    Engine.Step(Step);
+                    return "";
                 case "wait":
                     Frames(F(w[1]));
                     return "";
@@ -113,6 +118,7 @@ namespace Host
                     .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == n);
                 if (m == null) continue;
                 object[] args = n == 0 ? null : new[] { Arg(arg, m.GetParameters()[0].ParameterType) };
+                Engine.RunStarts();  // as the engine does before a frame's input reaches a button
                 try { m.Invoke(c, args); }
                 catch (TargetInvocationException e) { Engine.Report(e.InnerException); }
                 Engine.Step(Step);

@@ -71,7 +71,11 @@ namespace Host
             list.itemPrefab = Named(Prefab("ArtifactItem").Add<ArtifactItem>());
             am.itemController = list;
             am.pResult = Popup("ResultGaCha");
-            Named(am.pResult.Add<ResultGaCha>());
+            var result = am.pResult.Add<ResultGaCha>();
+            result.rankinfo = Kit.Obj("rankinfo", result.transform);  // a duplicate's ranks and rates, hidden for a new artifact
+            result.rank1 = Kit.New<TextMeshProUGUI>("rank1", result.rankinfo.transform); result.rank2 = Kit.New<TextMeshProUGUI>("rank2", result.rankinfo.transform);
+            result.rate1 = Kit.New<TextMeshProUGUI>("rate1", result.rankinfo.transform); result.rate2 = Kit.New<TextMeshProUGUI>("rate2", result.rankinfo.transform);
+            Named(result);
             am.detailArtiface = Popup("DetailArtifact");
             var detail = Named(am.detailArtiface.Add<DetailArtifact>());
             detail.star = Enumerable.Range(1, 3).Select(i => Kit.Obj("star" + i, detail.transform)).ToArray();
@@ -226,7 +230,7 @@ namespace Host
             tutorialPopup.tutorial1 = Steps((1001, true));
             tutorialPopup.tutorial2 = Steps((1002, true), (1003, true));
             tutorialPopup.tutorial3 = Steps((1004, true), (1005, true));
-            tutorialPopup.tutorial4 = Steps((1006, true));
+            tutorialPopup.tutorial4 = Steps((1006, true), (0, true));  // the post button, then the opened board
             tutorialPopup.tutorial5 = Steps((1007, true));
             tutorialPopup.tutorial7 = Steps((1008, false));
             tutorialPopup.tutorial82 = Steps((1009, false));
@@ -280,7 +284,10 @@ namespace Host
         void Wire()
         {
             hero.lstPopup = popups.ToList();
-            state.lst = popups.Concat(new[] { ui.panel }).ToList();
+            // The popups that pause the game until their own buttons close them keep the back key.
+            var paused = popups.Where(p => new[] { "ResultGaCha", "DevArtifact", "RateGame", "BoardPost" }.Contains(p.name)).ToList();
+            state.lst1 = paused;
+            state.lst = popups.Except(paused).Concat(new[] { ui.panel }).ToList();
         }
     }
 }

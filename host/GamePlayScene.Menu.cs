@@ -66,9 +66,9 @@ namespace Host
         void Character()
         {
             var scroll = Kit.Obj("ScrollMain", ui.panelCharacter);
-            heroRow = Row("HeroItem", scroll.transform, 2006);
+            heroRow = Row("HeroItem", scroll.transform);
             hero.memberItem = heroRow;
-            memberRows = Enumerable.Range(2, 6).Select(id => Row("MemberItem" + id, scroll.transform, 2007)).ToList();
+            memberRows = Enumerable.Range(2, 6).Select(id => Row("MemberItem" + id, scroll.transform)).ToList();
 
             var members = Kit.Obj("Members", world);
             gameManager.lstMember = new List<PartyMember>();
@@ -102,7 +102,7 @@ namespace Host
 
         /// <summary>A row of the character panel: icon, name, level, damage, skill, and the level-up
         /// button (its label and cost) that calls the owner's LevelUp; the icon shows the detail.</summary>
-        MemberItem Row(string name, Transform parent, int buttonTextId)
+        MemberItem Row(string name, Transform parent)
         {
             var row = Kit.New<MemberItem>(name, parent);
             row.ImgIcon = Kit.New<Image>("ImgIcon", row.transform).gameObject;

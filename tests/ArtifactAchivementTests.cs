@@ -116,16 +116,20 @@ public class ArtifactAchivementTests : PlayTest
     [Fact]
     public void ADuplicateRaisesItsCountAndRateByATenthWithoutANewRow()
     {
-        Saved("ruby", "50", "Artifact", string.Concat(Enumerable.Range(1, 10).Select(id => "#" + id + ",1,1")));
+        Saved("ruby", "500", "Artifact", string.Concat(Enumerable.Range(1, 10).Where(id => id != 7).Select(id => "#" + id + ",1,1")));
         Start();
         Panel("ShowArtifact");
         string result = Draw();
         var dup = Artifacts.LstArt.Single(a => a.NumOfArtifact == 2);
         foreach (string s in new[] { "rank1: 1", "rank2: 2", "rate1: x1", "rate2: x1.1" }) Assert.Contains("ResultGaCha." + s + "\n", result);
         Assert.Equal(Artifacts.GetMasterArtifact(dup.ID).list[3].n * 1.1f, dup.Value1, 5);
-        Assert.Null(GameObject.Find("ArtifactItem11"));
+        Assert.Null(GameObject.Find("ArtifactItem10"));
         Assert.Contains("#" + dup.ID + ",1,2", PlayerPrefs.GetString("Artifact"));
         Assert.Equal(0, AchivementManager.staticScripts.GetValueAchive((int)AchiveType.DevArtifact));
+        // A new artifact after it shows no ranks.
+        for (int i = 0; i < 9 && Artifacts.LstArt.Count == 9; i++) result = Draw();
+        Assert.Equal(10, Artifacts.LstArt.Count);
+        Assert.DoesNotContain("ResultGaCha.rank1", result);
     }
 
     [Fact]

@@ -47,7 +47,10 @@ public class RankingTests : PlayTest
     public void Job13_UnderFiveStarsSendsFeedbackAndFiveOpensTheStore()
     {
         Start();
+        game.Run("tap 360 500");  // past tutorial 1, whose popup would hold the back key itself
         TutorialScripts.staticScript.Tutorial8();
+        game.Run("back");  // the rating keeps the back key until its own button
+        Assert.NotNull(GameObject.Find("RateGame"));
         game.Run("press RateGame ChoseStar 3");
         game.Run("press RateGame RateGame1");
         game.Run("type txtSendEmail More blocks please");

@@ -66,7 +66,7 @@ public class ReturnShopConfigTests : PlayTest
     [Fact]
     public void Job16_TheMenuOpensOnTheCharacterTabSwitchesTabsAndTheBackKeyClosesIt()
     {
-        StartAt(0);
+        StartAt(0, ("ruby", "50"));
         game.Run("press UIManager ShowMenu");
         game.Run("wait 0.4");
         Assert.True(Active("PanelCharacter"));
@@ -80,9 +80,21 @@ public class ReturnShopConfigTests : PlayTest
         Assert.False(Active("Menu"));
         game.Run("press UIManager ShowMenu");
         game.Run("wait 0.4");
+        // The popups that pause the game keep the back key until their own buttons close them.
+        game.Run("press UIManager ShowArtifact");
+        game.Run("press ArtifactManager DevArtifact");
+        game.Run("back");
+        Assert.True(Active("DevArtifact"));
+        game.Run("tap 360 500");
+        game.Run("wait 2");
+        game.Run("back");
+        Assert.True(Active("ResultGaCha"));
+        game.Run("press ResultGaCha CloseResult");
+        NextTutorial();
         game.Run("back");
         Assert.False(Active("Menu"));
         Assert.False(game.Quit);
+        Dig(1);
         Assert.Empty(Engine.errors);
     }
 
@@ -192,6 +204,8 @@ public class ReturnShopConfigTests : PlayTest
         game.Run("press UIManager ShowMenu");
         game.Run("wait 0.4");
         game.Run("press UIManager ShowShop");
+        game.Run("press ItemShop0 BuyRuby");  // in the frame the shop opens: its rows have started, billing still connects
+        Assert.Empty(Engine.errors);
         game.Run("wait 0.1");
         Assert.Equal("txtCost: $0.99", Line(game.Run("show"), "txtCost"));
         game.Run("press ItemShop0 BuyRuby");
@@ -214,6 +228,15 @@ public class ReturnShopConfigTests : PlayTest
         game.Run("wait 0.1");
         Assert.True(PostScripts.staticScripts.BoardNotify.activeSelf);
         Assert.True(PostScripts.staticScripts.BtGet.activeSelf);
+        Assert.False(Active("LoadingOverlay"));
+        // The Android Twitter share reports when the game comes back.
+        game.Run("press Post ShareTwitter");
+        game.Run("wait 0.1");
+        Assert.True(Active("LoadingOverlay"));
+        game.Run("pause");
+        game.Run("resume");
+        game.Run("wait 1");
+        Assert.True(PostScripts.staticScripts.BoardNotify.activeSelf);
         Assert.False(Active("LoadingOverlay"));
         Assert.Empty(Engine.errors);
     }

@@ -59,7 +59,20 @@ public class SkillPostHarvestTests : PlayTest
     [Fact]
     public void Job11_TheGiftPostShowsInItsTimeAndPaysWhenClaimed()
     {
-        StartAfter("\"LvMember1\":\"10\"");
+        // The first post comes with tutorial 4 at depth 10: the board keeps the back key, and the claim saves the tutorial.
+        File.WriteAllText(prefs, "{\"deep\":9,\"Tutorial1\":1,\"Tutorial2\":1,\"Tutorial3\":1,\"LvMember1\":\"10\"}");
+        Start();
+        for (int i = 0; i < 100 && !Shown("BtPost"); i++) { game.Run("tap 360 500"); game.Run("wait 0.1"); }
+        Assert.Equal("txtTutorial: A gift post has arrived! Tap it.", Line(game.Run("show"), "txtTutorial"));
+        game.Run("press Post StartPost");
+        game.Run("back");
+        Assert.True(Shown("BoardPost"));
+        game.Run("press Post GetValue");
+        Assert.Equal(1, PlayerPrefs.GetInt("Tutorial4"));
+        Assert.False(Shown("Tutorial"));
+        game.Run("quit");
+
+        Start();
         game.Run("wait 225");
         Assert.False(Shown("BtPost"));
         game.Run("wait 255");
@@ -67,10 +80,12 @@ public class SkillPostHarvestTests : PlayTest
         game.Run("press Post StartPost");
         string board = game.Run("show");
         Assert.Contains("txtNotify: A gift has arrived!", board);
-        Assert.Contains("txtValue: 20", board);
+        Assert.Contains("txtValue: 50", board);
+        Assert.False(Shown("Tutorial"));
+        var coin = ScoreManager.staticScripts.Coin;
         game.Run("press Post GetValue");
         game.Run("wait 8");
-        Assert.True(ScoreManager.staticScripts.Coin > 0);
+        Assert.True(ScoreManager.staticScripts.Coin > coin);
         Assert.False(Shown("BoardPost"));
         game.Run("wait 480");
         Assert.True(Shown("BtPost"), "the timer restarts");

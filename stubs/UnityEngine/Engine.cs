@@ -181,7 +181,7 @@ namespace UnityEngine
             }
         }
 
-        static void RunStarts()
+        internal static void RunStarts()
         {
             foreach (var mb in Live().Where(b => !b.started))
             {
