@@ -260,6 +260,7 @@ public class ArtifactManager : MonoBehaviour
 		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.DevArtifact, 1, true);
 		ArtifactScripts artifact = new ArtifactScripts(result, 1, 1);
 		lstArtifact.Add(artifact);
+		GameManager.staticScripts.UpdateSkill();
 
 		pResult.SetActive(true);
 		pResult.GetComponent<ResultGaCha>().ShowResult(artifact);
@@ -357,6 +358,7 @@ public class ArtifactManager : MonoBehaviour
 		EventManager.Instance.PostNotification(EVENT_TYPE.GAME_PAUSE, this, true);
 		ArtifactScripts artifact = new ArtifactScripts(result, 1, 1);
 		lstArtifact.Add(artifact);
+		GameManager.staticScripts.UpdateSkill();
 
 		pResult.SetActive(true);
 		pResult.GetComponent<ResultGaCha>().ShowResult(artifact);

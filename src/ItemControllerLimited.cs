@@ -12,6 +12,12 @@ public class ItemControllerLimited : MonoBehaviour
     List<ArtifactItem> lstItem = new List<ArtifactItem>();
     int maxItem;
 
+    /// <summary>Rows created while the list was hidden have not registered for UPDATE_ARTIFACT yet: show their current values.</summary>
+    void OnEnable()
+    {
+        SetMaxItem(maxItem);
+    }
+
     public void SetMaxItem(int max)
     {
         maxItem = max;

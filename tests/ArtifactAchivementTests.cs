@@ -22,6 +22,19 @@ public class ArtifactAchivementTests : PlayTest
         game.Run("wait 0.1");
         return game.Run("show");
     }
+    /// <summary>The character rows' damage and costs: a new artifact's effect is counted as it arrives,
+    /// so summing the effects again changes nothing.</summary>
+    static void Counted()
+    {
+        string rows = Rows();
+        GameManager.staticScripts.UpdateSkill();
+        Assert.Equal(rows, Rows());
+    }
+    static string Rows()
+    {
+        var items = GameManager.staticScripts.lstMember.Select(m => m.memberItem).Prepend(HeroScripts.staticScripts.memberItem);
+        return string.Join("|", items.Select(r => r.txtDps.text + " " + r.txtCost.text));
+    }
     /// <summary>The draw button, a tap to crack the box, the result (returned), closed.</summary>
     string Draw()
     {
@@ -30,6 +43,7 @@ public class ArtifactAchivementTests : PlayTest
         game.Run("tap 360 500");
         game.Run("wait 2");
         string result = game.Run("show");
+        Counted();
         game.Run("press ResultGaCha CloseResult");
         NextTutorial();
         return result;
@@ -38,10 +52,11 @@ public class ArtifactAchivementTests : PlayTest
     [Fact]
     public void Job7_TreasureAndRubyDrawsGiveArtifactsThatAreListedLeveledWithIronAndResumed()
     {
-        Saved("ruby", "100", "iron", "3");
+        Saved("ruby", "100", "iron", "3", "LvMember1", "10");
         Start();
         for (int i = 0; i < 80 && GameObject.Find("ResultGaCha") == null; i++) Dig(1);
         var treasure = Artifacts.LstArt.Single();
+        Counted();
         Assert.Contains("ResultGaCha.txtName: " + treasure.ArtifactName, game.Run("show"));
         game.Run("press ResultGaCha CloseResult");
         NextTutorial();
@@ -59,7 +74,9 @@ public class ArtifactAchivementTests : PlayTest
         Assert.Equal(2, ScoreManager.staticScripts.Iron);
         Assert.True(GameManager.staticScripts.GetValueSkill((SkillType)treasure.Type1) >= treasure.Value1 && treasure.Value1 > 0);
         game.Run("press ArtifactItem1 ShowDetail");
-        Assert.Contains("DetailArtifact.txtName: " + treasure.ArtifactName, game.Run("show"));
+        string detail = game.Run("show");
+        Assert.Contains("DetailArtifact.txtName: " + treasure.ArtifactName, detail);
+        Assert.Matches(@"DetailArtifact\.txtEffect1: All DPS \+\d+%\n", detail);
         game.Run("press DetailArtifact CloseDetail");
 
         game.Run("press ArtifactManager DevArtifact");

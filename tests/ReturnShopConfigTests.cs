@@ -153,7 +153,7 @@ public class ReturnShopConfigTests : PlayTest
     [Fact]
     public void Job15_SettingsChangeVolumeLanguageAndNotificationsAndShowTheCredits()
     {
-        StartAt(0);
+        StartAt(0, ("Artifact", "#1,1,1"));
         ShowOptions();
         Assert.Equal("txtBtBGMChange: Medium", Line(game.Run("show"), "txtBtBGMChange"));
         game.Run("press ConfigScripts ChangeBgVolum");
@@ -181,6 +181,9 @@ public class ReturnShopConfigTests : PlayTest
         Assert.Equal("titleJp", GameObject.Find("Logo").GetComponent<UnityEngine.UI.Image>().sprite.name);
         game.Run("press Author Hide");
         Assert.False(Active("Author"));
+        // The artifact list, first opened after the change, shows the new language.
+        game.Run("press UIManager ShowArtifact");
+        Assert.EndsWith(" (ja)", Line(game.Run("show"), "ArtifactItem.txtName"));
         Assert.Empty(Engine.errors);
     }
 
