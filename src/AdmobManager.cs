@@ -30,6 +30,7 @@ public class AdmobManager : MonoBehaviour
 
 	private void HandleOnInterstitialClosed()
 	{
+		CloseAds();
 		RequestInterstitial();
 	}
 

@@ -49,6 +49,12 @@ public class ArtifactManager : MonoBehaviour
 		ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
 	}
 
+	private void OnDestroy()
+	{
+		ScoreManager.OnChangeIron -= HandleOnChangeIron;
+		ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+	}
+
 	private void HandleOnChangeLanguage(int id)
 	{
 		for (int i = 0; i < lstArtifact.Count; i++)

@@ -13,6 +13,10 @@ public class ChangeLogo : MonoBehaviour
         OnChangeLanguage();
         ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
     }
+    void OnDestroy()
+    {
+        ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+    }
 
     void HandleOnChangeLanguage(int id)
     {

@@ -14,6 +14,10 @@ public class ChangeText : MonoBehaviour
         OnChangeLanguage();
         ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
     }
+    void OnDestroy()
+    {
+        ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+    }
 
     void HandleOnChangeLanguage(int id)
     {

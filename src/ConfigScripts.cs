@@ -29,9 +29,12 @@ public class ConfigScripts : MonoBehaviour
 		LoadBGMInfo();
 		LoadSoundInfo();
 
-		// The subscription is never removed in this class, so the handler outlives a destroyed
-		// panel if the event source stays alive.
+		// OnDestroy removes the subscription, so no handler outlives a destroyed panel.
 		ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
+	}
+	void OnDestroy ()
+	{
+		ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Builds and tracks the dig field: LayerNum rows of ColNum blocks kept in one flat list, row by
@@ -194,15 +195,15 @@ public class CreateBox : MonoBehaviour, IListener
             TextAsset textAsset = Resources.Load("masterstage") as TextAsset;
             JSONObject message = new JSONObject(textAsset.text);
             JSONObject item = message.list[0];
-            hpBase = float.Parse(item.list[0].ToString());
-            hpRate = float.Parse(item.list[1].ToString());
-            hpRate2 = float.Parse(item.list[2].ToString());
-            coinBase = float.Parse(item.list[3].ToString());
-            coinRate = float.Parse(item.list[4].ToString());
-            coinRate2 = float.Parse(item.list[5].ToString());
-            normalRate = float.Parse(item.list[6].ToString());
-            treasureRate = float.Parse(item.list[7].ToString());
-            oreRate = float.Parse(item.list[8].ToString());
+            hpBase = float.Parse(item.list[0].ToString(), CultureInfo.InvariantCulture);
+            hpRate = float.Parse(item.list[1].ToString(), CultureInfo.InvariantCulture);
+            hpRate2 = float.Parse(item.list[2].ToString(), CultureInfo.InvariantCulture);
+            coinBase = float.Parse(item.list[3].ToString(), CultureInfo.InvariantCulture);
+            coinRate = float.Parse(item.list[4].ToString(), CultureInfo.InvariantCulture);
+            coinRate2 = float.Parse(item.list[5].ToString(), CultureInfo.InvariantCulture);
+            normalRate = float.Parse(item.list[6].ToString(), CultureInfo.InvariantCulture);
+            treasureRate = float.Parse(item.list[7].ToString(), CultureInfo.InvariantCulture);
+            oreRate = float.Parse(item.list[8].ToString(), CultureInfo.InvariantCulture);
             if (PlayerPrefs.HasKey("deep"))
             {
                 deep = PlayerPrefs.GetInt("deep");

@@ -197,16 +197,16 @@ public class GetTimeNTP : MonoBehaviour, IListener
                 string url = servers[id];
                 IPHostEntry hostEntry = System.Net.Dns.Resolve(url);
                 IPEndPoint ipEndPoint = new IPEndPoint(hostEntry.AddressList[0], 123);
-                UdpClient sock = new UdpClient();
+                using UdpClient sock = new UdpClient();
 
                 sock.Connect(ipEndPoint);
+                // A server that never answers times out and the next one is asked.
+                sock.Client.ReceiveTimeout = 3000;
 
                 Initialize();
 
                 sock.Send(rcvData, rcvData.Length);
 
-                // Receive blocks with no timeout, so a server that never answers holds this thread
-                // and leaves threadRunning true.
                 rcvData = sock.Receive(ref ipEndPoint);
                 _isCanGetTime1 = true;
                 threadRunning = false;

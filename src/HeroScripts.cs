@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Drives one hero: its level, damage and level-up cost, tap and auto-dig damage, and its saved
@@ -79,6 +80,11 @@ public class HeroScripts : MonoBehaviour,IListener
         EventManager.Instance.AddListener(EVENT_TYPE.GAME_PAUSE, this);
         EventManager.Instance.AddListener(EVENT_TYPE.SHOW_POPUP, this);
     }
+    void OnDestroy()
+    {
+        ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+        ScoreManager.OnChangeCoinValue -= HandleOnChangeCoin;
+    }
 
     bool isShowPopup;
     public void OnEvent(EVENT_TYPE Event_Type, Component Sender, object Pram = null)
@@ -131,8 +137,8 @@ public class HeroScripts : MonoBehaviour,IListener
         {
             _isLoaded = true;
             NameMember = ChangeLang.GetText(Common.Member_Id, MemberId);
-            DpsBase =Convert.ToDouble(j.list[1].str.ToString());
-            CostBase = Convert.ToDouble(j.list[2].str.ToString());
+            DpsBase =Convert.ToDouble(j.list[1].str.ToString(), CultureInfo.InvariantCulture);
+            CostBase = Convert.ToDouble(j.list[2].str.ToString(), CultureInfo.InvariantCulture);
             // The level is stored as a string per MemberId. A stored value that is not an integer
             // makes int.Parse throw.
             if (PlayerPrefs.HasKey("LvMember"+MemberId))

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -36,6 +37,11 @@ public class ItemAchivement : MonoBehaviour
 		ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
 	}
 
+	void OnDestroy ()
+	{
+		ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+	}
+
 	void HandleOnChangeLanguage (int id)
 	{
 		OnChangeLanguage ();
@@ -62,7 +68,7 @@ public class ItemAchivement : MonoBehaviour
 	{
 		currentValue = value1;
 		// Element 3 of the stage record holds the target value as a string.
-		requie = Convert.ToDouble (jsNext.list [3].str);
+		requie = Convert.ToDouble (jsNext.list [3].str, CultureInfo.InvariantCulture);
 		txtValue.text = ConvertToDisplay.ConvertDisplay (currentValue) + "/" + ConvertToDisplay.ConvertDisplay (requie);
 		txtComplete.SetActive (false);
 		txtValueGet.text = rubyget [vstage] + "";
@@ -86,7 +92,7 @@ public class ItemAchivement : MonoBehaviour
 	{
 		txtValue.gameObject.SetActive (false);
 		txtValueGet.text = rubyget [4] + "";
-		requie = Convert.ToDouble (js.list [3].str);
+		requie = Convert.ToDouble (js.list [3].str, CultureInfo.InvariantCulture);
 		txtComplete.SetActive (true);
 		stage.GetComponent<StarScripts> ().SetValueStar (5);
 		BtGet.GetComponent<ChangeImgButton> ().ChangeGray ();

@@ -34,6 +34,7 @@ public class NetworkTimeSync : MonoBehaviour
 		// so that the client is synced with the server
 		
 		this.GetComponent<NetworkView> ().RPC ("GetServerTime", RPCMode.Server);
+		lastUpdate = Time.time;
 	}
 	
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System;
+using System.Globalization;
 using LitJson;
 
 //Script quản lý đặc điểm hero
@@ -203,6 +204,11 @@ public class PartyMember : MonoBehaviour,IListener {
          nameSkill = ChangeLang.GetText(Common.Member_Skill_Id, MemberId);
         ChangeLang.OnChangeLanguage += HandleOnChangeLanguage;
     }
+    void OnDestroy()
+    {
+        ChangeLang.OnChangeLanguage -= HandleOnChangeLanguage;
+        ScoreManager.OnChangeCoinValue -= HandleOnChangeCoin;
+    }
 
     private void HandleOnChangeLanguage(int id)
     {
@@ -251,8 +257,8 @@ public class PartyMember : MonoBehaviour,IListener {
             _isLoaded = true;
             LoadDefaultLanguage();//get Tên member réo ra luôn nè
             // The JSON holds DPS base at index 1 and cost base at index 2, as strings.
-            DpsBase = Convert.ToDouble(myJs.list[1].str.ToString());
-            CostBase = Convert.ToDouble(myJs.list[2].str.ToString());
+            DpsBase = Convert.ToDouble(myJs.list[1].str.ToString(), CultureInfo.InvariantCulture);
+            CostBase = Convert.ToDouble(myJs.list[2].str.ToString(), CultureInfo.InvariantCulture);
             GetSkill();
         }
         #region Thanh chạy
@@ -728,8 +734,8 @@ public class PartyMember : MonoBehaviour,IListener {
     public void UpdateDps()
     {
         // Holds _isCal for the whole refresh so that coin events can't interleave; UpdateCost1
-        // clears it.
-        _isCal = true;
+        // clears it, and at the max level, where it doesn't run, it isn't held.
+        _isCal = !_isMaxLv;
         DPS1 = DpsAfterSkill(DPS);
         memberItem.UpdateDps(DPS1);
         if (!_isMaxLv)

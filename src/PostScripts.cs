@@ -51,6 +51,11 @@ public class PostScripts : MonoBehaviour, IListener
         ShareControl.OnShare += HandleOnShare;
 		EventManager.Instance.AddListener(EVENT_TYPE.RETURN_GAME, this);
     }
+    void OnDestroy()
+    {
+        VideoAdManager.OnCompleteVideo -= HandleOnCompleteVideo;
+        ShareControl.OnShare -= HandleOnShare;
+    }
 
     IEnumerator CouroutinePost()
     {
@@ -108,10 +113,14 @@ public class PostScripts : MonoBehaviour, IListener
     void HandleOnCompleteVideo(bool sucess, int type, int value)
     {
         // The reward values were already set by the offer that led to the video. This only swaps
-        // the popup to the claim button.
+        // the popup to the claim button; a video closed early or failed restarts the post timer.
         if (sucess)
         {
             ShowGet();
+        }
+        else
+        {
+            StartCoroutinePost();
         }
     }
 

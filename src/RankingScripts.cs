@@ -41,7 +41,7 @@ public class RankingScripts : MonoBehaviour, IListener
 		500,
 		600,
 		700,
-		900,
+		800,
 		900,
 		1000,
 		1100,
@@ -451,10 +451,11 @@ public class RankingScripts : MonoBehaviour, IListener
                 break;
             }
         }
-        float rate = valueGet[rank - 1] * rankingRate[_rank - 1];
+        // A player missing from the final list (not in its top ten) gets no reward and no rank up.
+        float rate = _rank > 0 && _rank <= rankingRate.Length ? valueGet[rank - 1] * rankingRate[_rank - 1] : 0;
         this.rubyGet = (int)rate;
         string lasResult = gr_id + ";" + rank+";"+_rank+ ";" + rubyGet+";";
-        if (jsdata.list.Count >= 10 && _rank <= 2 && rank < 30)
+        if (jsdata.list.Count >= 10 && _rank > 0 && _rank <= 2 && rank < 30)
         {
             lasResult += "1";
             rank++;
@@ -557,6 +558,10 @@ public class RankingScripts : MonoBehaviour, IListener
             if (_haveevent)
             {
                 GetListRank(group_id);
+            }
+            else
+            {
+                lbUpdating.SetActive(false);
             }
         }
     }

@@ -103,6 +103,7 @@ public class ResultGaCha : MonoBehaviour
     private void OffAll(bool b)
     {
          eff04.gameObject.SetActive(b);
+         icon.gameObject.SetActive(b);
          binfor.gameObject.SetActive(b);
          goBase.gameObject.SetActive(b);
          eff01.gameObject.SetActive(b);

@@ -42,6 +42,9 @@ public class ReturnGameScripts : MonoBehaviour {
 		}
 		ShareControl.OnShare+=HandleOnShare;
 	}
+	void OnDestroy() {
+		ShareControl.OnShare-=HandleOnShare;
+	}
 	public void ReturnGame()
 	{
 		SoundScripts.Sound.PlayChange();
@@ -50,9 +53,8 @@ public class ReturnGameScripts : MonoBehaviour {
 		EventManager.Instance.PostNotification(EVENT_TYPE.GAME_PAUSE,this,true);
 		int stage=CreateBox.staticScripts.StageNumber;
 		// Stage 75 gives a bonus of 0 and the value grows with the 1.7 power of every 15 stages
-		// past 75. Stage 120 gives (45/15)^1.7 ≈ 6.47, floored to 6. Below stage 75 the base is
-		// negative, Pow returns NaN and the label shows NaN.
-		float valuestage = (stage - 75) / 15f;
+		// past 75. Stage 120 gives (45/15)^1.7 ≈ 6.47, floored to 6. Below stage 75 it is 0 too.
+		float valuestage = Mathf.Max(stage - 75, 0) / 15f;
 		float lvreturn= Mathf.Pow(valuestage, 1.7f);
 		returnvalue = Mathf.Floor(lvreturn);
 		txtBonusReturn.text=returnvalue + string.Empty;
@@ -205,8 +207,10 @@ public class ReturnGameScripts : MonoBehaviour {
 		// assumes pos2 is above and to the right of pos.
 		int w = (int)(pos22.x - pos1.x);
 		int h = (int)(pos22.y - pos1.y);
+		if (tex != null)
+			Destroy (tex);
 		tex = new Texture2D(w,h, TextureFormat.RGB24, false);
-		tex.ReadPixels (new Rect(pos1.x, pos1.y,Screen.width,Screen.height), 0, 0);
+		tex.ReadPixels (new Rect(pos1.x, pos1.y,w,h), 0, 0);
 		tex.Apply ();
 		yield return new WaitForEndOfFrame ();
 		btOk.SetActive (true);

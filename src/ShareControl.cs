@@ -19,6 +19,10 @@ public class ShareControl : MonoBehaviour {
 		IOSSocialManager.OnFacebookPostResult += HandleOnFacebookPostResult;
 		IOSSocialManager.OnTwitterPostResult += HandleOnTwitterPostResult;
 	}
+	void OnDestroy () {
+		IOSSocialManager.OnFacebookPostResult -= HandleOnFacebookPostResult;
+		IOSSocialManager.OnTwitterPostResult -= HandleOnTwitterPostResult;
+	}
 	void HandleOnTwitterPostResult (ISN_Result obj)
 	{
 		GameState.staticScripts.HideLoading ();

@@ -32,6 +32,7 @@ public class SkillHeroManager : MonoBehaviour, IListener {
             if (skill != null) {
                 OffSkill(skill.SkillId, skill.MinValue);
                 skill.OffSkill1();
+                skill = null;
             }
         }
         foreach (SkillAutoDig skill in lstSkill) {
@@ -104,6 +105,7 @@ public class SkillHeroManager : MonoBehaviour, IListener {
                 _isPost = false;
                 OffSkill(skill.SkillId, skill.MinValue);
                 skill.OffSkill1();
+                skill = null;
             }
         }
     }

@@ -77,7 +77,8 @@ public class TapjoyScripts : MonoBehaviour {
     }
 
     public void HandlePlacementRequestFailure(TJPlacement placement, string error) {
-        _isHaveVideo = false;
+        if (placement.GetName() == _placementName)
+            _isHaveVideo = false;
     }
 
     public void HandlePlacementContentReady(TJPlacement placement) {

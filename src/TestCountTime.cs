@@ -48,7 +48,7 @@ public class TestCountTime : MonoBehaviour
 
 			if (currenttime < 0f)
 				start = false;
-            string text = String.Format("{0:00}", currenttime);
+            string text = String.Format("{0:00}", Mathf.Max(currenttime, 0f));
 			ShowTime (text);
 		}
     }

@@ -62,7 +62,7 @@ public class VideoAdManager : MonoBehaviour
         switch (result.AdFormat) {
             case AdFormat.REWARDED_VIDEO:
                 if (OnCompleteVideo != null)
-                    OnCompleteVideo(true, 1, 20);
+                    OnCompleteVideo(result.Message == "CLOSE_FINISHED", 1, 20);
                 RequestVieo();
                 break;
 
