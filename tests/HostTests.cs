@@ -1,5 +1,6 @@
 // Jobs 1-3 through the host's own scenes, driven as a player would.
 using System;
+using System.Globalization;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -55,6 +56,27 @@ public class HostTests : PlayTest
         Assert.Equal(stage, PlayerPrefs.GetString("stage"));
         Dig(1);
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void TheTablesReadTheSameWhereACommaIsTheDecimalSeparator()
+    {
+        Start();
+        double hp = Field.CalHpValue(20), coin = Field.CalCoinValue(20), dps = HeroScripts.staticScripts.GetDps;
+        game.Run("quit");
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo saved = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Start();
+            Assert.Equal(hp, Field.CalHpValue(20));
+            Assert.Equal(coin, Field.CalCoinValue(20));
+            Assert.Equal(dps, HeroScripts.staticScripts.GetDps);
+        }
+        finally { CultureInfo.CurrentCulture = saved; }
     }
 
     [Fact]

@@ -98,6 +98,13 @@ public class RankingTests : PlayTest
         Assert.Contains("txtLastRuby: 200", screen);
         Assert.DoesNotContain("RANK UP", screen);
         Assert.Empty(Engine.errors);
+
+        // Ten ahead: the player is not in the final top ten, and gets nothing.
+        game.Run("wait 6");
+        screen = EndLeague(10, 11);
+        Assert.Contains("txtLastRuby: 0", screen);
+        Assert.DoesNotContain("RANK UP", screen);
+        Assert.Empty(Engine.errors);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 // Jobs 9 and 14-17 (return, shop, ads and sharing, settings, menu, back key and tutorial) through the
 // host's own scenes, driven as a player would, and the rules they rest on.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,8 @@ public class ReturnShopConfigTests : PlayTest
         Assert.Equal("txtStage: 100", Line(screen, "txtStage"));
         Assert.Equal("txtMaxstage: 100", Line(screen, "txtMaxstage"));
         Assert.Equal(2, GameObject.Find("item").transform.childCount);  // the icons of the hero and member 2
+        var shot = (Texture2D)typeof(ReturnGameScripts).GetField("tex", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ReturnGameScripts.staticScripts);
+        Assert.Equal((shot.width, shot.height), ((int)shot.readPixelsSource.width, (int)shot.readPixelsSource.height));
 
         game.Run("press ReturnGameScripts OnReturnGame");
         game.Run("wait 2");
@@ -46,6 +49,20 @@ public class ReturnShopConfigTests : PlayTest
         Assert.Equal(7, ScoreManager.staticScripts.Ruby);
         Assert.False(Active("BtReturnGame"));
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void AMemberAtTheMaxLevelIsLockedByAReturnAndCanBeHiredAgain()
+    {
+        StartAt(100, ("Hire", "2"), ("LvMember2", "5000"));
+        game.Run("press GameManager ReturnGame 0");
+        game.Run("wait 1");
+        ScoreManager.staticScripts.UpdateCoin(100);
+        game.Run("press UIManager ShowMenu");
+        game.Run("wait 0.5");
+        game.Run("press MemberItem2 LevelUp");
+        Assert.Equal(new[] { GameManager.staticScripts.lstMember[0] }, GameManager.staticScripts.lstHire);
+        Assert.Equal(50, ScoreManager.staticScripts.Coin);
     }
 
     [Fact]
@@ -179,8 +196,11 @@ public class ReturnShopConfigTests : PlayTest
         game.Run("press ConfigScripts ShowAuthor");
         Assert.Equal("txtAuthor: Credits (ja)", Line(game.Run("show"), "txtAuthor"));
         Assert.Equal("titleJp", GameObject.Find("Logo").GetComponent<UnityEngine.UI.Image>().sprite.name);
+        Object.Destroy(GameObject.Find("Logo"));  // as with its scene: later changes go on without it
         game.Run("press Author Hide");
         Assert.False(Active("Author"));
+        game.Run("press ConfigScripts ChangeLanguage");
+        game.Run("press Language ChangeLanguage 3");
         // The artifact list, first opened after the change, shows the new language.
         game.Run("press UIManager ShowArtifact");
         Assert.EndsWith(" (ja)", Line(game.Run("show"), "ArtifactItem.txtName"));

@@ -57,6 +57,19 @@ public class SkillPostHarvestTests : PlayTest
     }
 
     [Fact]
+    public void AGiftSkillPostedAgainAfterTheLastOneEndedDigs()
+    {
+        StartAfter("\"LvMember1\":\"10\"");
+        SkillAutoDig autoDig = SkillHeroManager.instance.lstSkill[0];
+        autoDig.ActiveSkill(2);  // as a claimed gift does, for a shorter time
+        game.Run("wait 3");
+        autoDig.ActiveSkill(2);
+        double taps = AchivementManager.staticScripts.GetValueAchive((int)AchiveType.TapTimes);
+        game.Run("wait 1.5");
+        Assert.True(AchivementManager.staticScripts.GetValueAchive((int)AchiveType.TapTimes) >= taps + 2, "auto dig taps");
+    }
+
+    [Fact]
     public void Job11_TheGiftPostShowsInItsTimeAndPaysWhenClaimed()
     {
         // The first post comes with tutorial 4 at depth 10: the board keeps the back key, and the claim saves the tutorial.
@@ -104,6 +117,16 @@ public class SkillPostHarvestTests : PlayTest
         Assert.True(ScoreManager.staticScripts.Coin > 1000, "coins " + ScoreManager.staticScripts.Coin);
         Assert.Equal("0", PlayerPrefs.GetString("TimeOutGame"));
         Assert.Empty(Engine.errors);
+    }
+
+    [Fact]
+    public void ALostTimeReplyAsksTheNextServer()
+    {
+        NtpServer.Lose = 1;
+        StubServers.Start();
+        Start();
+        for (int i = 0; i < 400 && !GetTimeNTP.staticScripts.IsGetTime; i++) { Thread.Sleep(25); game.Run("wait 0.03"); }
+        Assert.True(GetTimeNTP.staticScripts.IsGetTime);
     }
 
     [Fact]

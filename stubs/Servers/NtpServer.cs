@@ -8,6 +8,7 @@ using System.Threading;
 public static class NtpServer
 {
     static readonly DateTime Era = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+    public static int Lose;                                           // a test loses that many replies, as UDP may
 
     /// <summary>Listens on 127.0.0.1:port in the background; throws SocketException if the port is taken.</summary>
     public static void Listen(int port)
@@ -21,6 +22,7 @@ public static class NtpServer
                 byte[] req;
                 try { req = u.Receive(ref from); } catch (SocketException) { continue; }
                 if (req.Length < 48) continue;
+                if (Lose > 0) { Lose--; continue; }
                 byte[] r = Reply(req, DateTime.UtcNow);
                 u.Send(r, r.Length, from);
             }

@@ -13,14 +13,15 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public TextureFormat format { get; private set; }
-        /// <summary>Recorded: how often ReadPixels and Apply were called.</summary>
+        /// <summary>Recorded: how often ReadPixels and Apply were called, and the last rect read.</summary>
         public int readPixelsCount, applyCount;
+        public Rect readPixelsSource;
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain)
         {
             this.width = width; this.height = height; this.format = format; name = "";
         }
-        public void ReadPixels(Rect source, int destX, int destY) { readPixelsCount++; }
+        public void ReadPixels(Rect source, int destX, int destY) { readPixelsCount++; readPixelsSource = source; }
         public void Apply() { applyCount++; }
         public byte[] EncodeToPNG()
         {
