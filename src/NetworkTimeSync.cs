@@ -81,7 +81,7 @@ public class NetworkTimeSync : MonoBehaviour
 		
 		// Adds half the round trip to make up for one-way latency. For example, a reply 0.2s after
 		// the request adds 0.1s to serverTime. This assumes lastUpdate was set when the request
-		// was sent, which holds for the periodic resync.
+		// was sent, which holds for every request.
 		deltaTime = (float)(serverTime + (Time.time - lastUpdate) / 2 - Network.time);
 		lastUpdateTime = (float)Network.time + deltaTime;
 	}
