@@ -19,7 +19,8 @@ public class SkillPostHarvestTests : PlayTest
         StubServers.Start();
         Start();
         // The network time comes on its own thread: the player waits for it (real time passes).
-        for (int i = 0; i < 200 && !GetTimeNTP.staticScripts.IsGetTime; i++) { Thread.Sleep(5); game.Run("wait 0.03"); }
+        // (up to about 10 s: a lost reply waits out GetTimeNTP's 3 s timeout before the next server)
+        for (int i = 0; i < 400 && !GetTimeNTP.staticScripts.IsGetTime; i++) { Thread.Sleep(25); game.Run("wait 0.03"); }
         game.Run("wait 1");
         return game.Run("show");
     }
@@ -123,9 +124,7 @@ public class SkillPostHarvestTests : PlayTest
     public void ALostTimeReplyAsksTheNextServer()
     {
         NtpServer.Lose = 1;
-        StubServers.Start();
-        Start();
-        for (int i = 0; i < 400 && !GetTimeNTP.staticScripts.IsGetTime; i++) { Thread.Sleep(25); game.Run("wait 0.03"); }
+        StartAfter("\"LvMember1\":\"10\"");
         Assert.True(GetTimeNTP.staticScripts.IsGetTime);
     }
 
