@@ -1,4 +1,4 @@
-// Jobs 7 (artifacts) and 8 (achievements) through the host's scene, then the rules they rest on.
+// Artifacts and achievements through the host's scene, then the rules they rest on.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -50,7 +50,7 @@ public class ArtifactAchivementTests : PlayTest
     }
 
     [Fact]
-    public void Job7_TreasureAndRubyDrawsGiveArtifactsThatAreListedLeveledWithIronAndResumed()
+    public void TreasureAndRubyDrawsGiveArtifactsThatAreListedLeveledWithIronAndResumed()
     {
         Saved("ruby", "100", "iron", "3", "LvMember1", "10");
         Start();
@@ -92,7 +92,7 @@ public class ArtifactAchivementTests : PlayTest
     }
 
     [Fact]
-    public void Job8_PlayAdvancesTheCountersAndAReachedTargetPaysRubiesAndMovesOnSaved()
+    public void PlayAdvancesTheCountersAndAReachedTargetPaysRubiesAndMovesOnSaved()
     {
         Start();
         Dig(25);

@@ -1,4 +1,4 @@
-// Jobs 4 and 5 (the character panel: the hero's level-up, the party members) through the host's scene.
+// The character panel (the hero's level-up, the party members) through the host's scene.
 using System;
 using UnityEngine;
 using Xunit;
@@ -23,7 +23,7 @@ public class CharacterTests : PlayTest
     }
 
     [Fact]
-    public void Job4_TheHeroLevelsOnceAndInBulkAndTheLevelIsResumed()
+    public void TheHeroLevelsOnceAndInBulkAndTheLevelIsResumed()
     {
         Saved(3, Common.KeyCoinStore, "100");
         Assert.Equal("Lv +1", Text("HeroItem.txtButton"));
@@ -55,7 +55,7 @@ public class CharacterTests : PlayTest
     }
 
     [Fact]
-    public void Job5_MembersAreHiredInOrderLevelUpDigByThemselvesAndAreResumed()
+    public void MembersAreHiredInOrderLevelUpDigByThemselvesAndAreResumed()
     {
         // Tutorial 3 asks to open the menu (done here), then to hire.
         Saved(2, Common.KeyCoinStore, "700");

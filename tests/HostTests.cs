@@ -1,4 +1,4 @@
-// Jobs 1-3 through the host's own scenes, driven as a player would.
+// Loading, digging and collecting through the host's own scenes, driven as a player would.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -9,7 +9,7 @@ using Xunit;
 public class HostTests : PlayTest
 {
     [Fact]
-    public void Job1_LoadingCountsUpAndLoadsGamePlayWithItsTablesAndARestartResumes()
+    public void LoadingCountsUpAndLoadsGamePlayWithItsTablesAndARestartResumes()
     {
         game = new Game();
         game.Boot();
@@ -40,7 +40,7 @@ public class HostTests : PlayTest
     }
 
     [Fact]
-    public void Job2_TapsBreakBlocksClearedRowsAddDepthAndTheFieldIsRestored()
+    public void TapsBreakBlocksClearedRowsAddDepthAndTheFieldIsRestored()
     {
         Start();
         Assert.Equal(0, Field.StageNumber);
@@ -80,7 +80,7 @@ public class HostTests : PlayTest
     }
 
     [Fact]
-    public void Job3_CoinsLandAndAreCollectedAndTheCountersRiseAndAreSaved()
+    public void CoinsLandAndAreCollectedAndTheCountersRiseAndAreSaved()
     {
         Start();
         Dig(2);

@@ -1,4 +1,4 @@
-// What the job tests share: a start of the player through the host's own scenes (Host.Game), each
+// What the play tests share: a start of the player through the host's own scenes (Host.Game), each
 // test with its own prefs file. The engine is static, so the tests share one collection (run one
 // at a time).
 using System;

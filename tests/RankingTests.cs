@@ -1,4 +1,4 @@
-// Jobs 12-13 (ranking league, rate the game) through the host's scene and the ranking server stand-in.
+// The ranking league and rating the game through the host's scene and the ranking server stand-in.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -18,7 +18,7 @@ public class RankingTests : PlayTest
     RankServer.League League { get { return RankServer.Leagues.Values.Last(g => g.members.Contains(uuid)); } }
 
     [Fact]
-    public void Job12_JoinsALeagueShowsTheTopTenWithThePlayersPointsAndRenames()
+    public void JoinsALeagueShowsTheTopTenWithThePlayersPointsAndRenames()
     {
         Start();
         game.Run("quit");
@@ -44,7 +44,7 @@ public class RankingTests : PlayTest
     }
 
     [Fact]
-    public void Job13_UnderFiveStarsSendsFeedbackAndFiveOpensTheStore()
+    public void UnderFiveStarsSendsFeedbackAndFiveOpensTheStore()
     {
         Start();
         game.Run("tap 360 500");  // past tutorial 1, whose popup would hold the back key itself

@@ -1,4 +1,4 @@
-// Jobs 9 and 14-17 (return, shop, ads and sharing, settings, menu, back key and tutorial) through the
+// Return, shop, ads and sharing, settings, menu, back key and tutorial through the
 // host's own scenes, driven as a player would, and the rules they rest on.
 using System.Linq;
 using System.Reflection;
@@ -19,7 +19,7 @@ public class ReturnShopConfigTests : PlayTest
     static bool Active(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
-    public void Job9_ReturnFromTheReturnStageShowsTheBoardResetsAndDropsTheBonusAsIron()
+    public void ReturnFromTheReturnStageShowsTheBoardResetsAndDropsTheBonusAsIron()
     {
         string screen = StartAt(100, ("coin", "5000"), ("iron", "3"), ("ruby", "7"), ("LvMember1", "9"), ("Hire", "2"));
         Assert.Equal("txtReturn: Return", Line(screen, "txtReturn"));
@@ -81,7 +81,7 @@ public class ReturnShopConfigTests : PlayTest
     }
 
     [Fact]
-    public void Job16_TheMenuOpensOnTheCharacterTabSwitchesTabsAndTheBackKeyClosesIt()
+    public void TheMenuOpensOnTheCharacterTabSwitchesTabsAndTheBackKeyClosesIt()
     {
         StartAt(0, ("ruby", "50"));
         game.Run("press UIManager ShowMenu");
@@ -116,7 +116,7 @@ public class ReturnShopConfigTests : PlayTest
     }
 
     [Fact]
-    public void Job16_TheFirstTutorialStepsShowTheirTextsAdvanceWithProgressAndAreSaved()
+    public void TheFirstTutorialStepsShowTheirTextsAdvanceWithProgressAndAreSaved()
     {
         string screen = Start();
         Assert.Equal("txtTutorial: Tap the blocks to dig!", Line(screen, "txtTutorial"));
@@ -168,7 +168,7 @@ public class ReturnShopConfigTests : PlayTest
     }
 
     [Fact]
-    public void Job15_SettingsChangeVolumeLanguageAndNotificationsAndShowTheCredits()
+    public void SettingsChangeVolumeLanguageAndNotificationsAndShowTheCredits()
     {
         StartAt(0, ("Artifact", "#1,1,1"));
         ShowOptions();
@@ -221,7 +221,7 @@ public class ReturnShopConfigTests : PlayTest
     }
 
     [Fact]
-    public void Job14_APurchaseFailsUnlessApprovedTheOfferWallEarnsNothingAndASharedPostOffersItsReward()
+    public void APurchaseFailsUnlessApprovedTheOfferWallEarnsNothingAndASharedPostOffersItsReward()
     {
         StartAt(0, ("ruby", "7"));
         game.Run("press UIManager ShowMenu");

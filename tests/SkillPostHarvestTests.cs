@@ -1,4 +1,4 @@
-// Jobs 6 (hero skills), 11 (gift posts) and 10 (offline harvest) through the host's scene, and the
+// Hero skills, gift posts and the offline harvest through the host's scene, and the
 // rules they rest on: a cooldown reduced by the time away, a harvest capped at 24 hours.
 using System;
 using System.IO;
@@ -27,7 +27,7 @@ public class SkillPostHarvestTests : PlayTest
     static bool Shown(string name) { return GameObject.Find(name) != null; }
 
     [Fact]
-    public void Job6_ASkillUnlocksAtItsHeroLevelDigsByItselfThenCoolsDown()
+    public void ASkillUnlocksAtItsHeroLevelDigsByItselfThenCoolsDown()
     {
         StartAfter("\"coin\":\"100000\"");
         Assert.False(Shown("Skill1"));
@@ -71,7 +71,7 @@ public class SkillPostHarvestTests : PlayTest
     }
 
     [Fact]
-    public void Job11_TheGiftPostShowsInItsTimeAndPaysWhenClaimed()
+    public void TheGiftPostShowsInItsTimeAndPaysWhenClaimed()
     {
         // The first post comes with tutorial 4 at depth 10: the board keeps the back key, and the claim saves the tutorial.
         File.WriteAllText(prefs, "{\"deep\":9,\"Tutorial1\":1,\"Tutorial2\":1,\"Tutorial3\":1,\"LvMember1\":\"10\"}");
@@ -107,7 +107,7 @@ public class SkillPostHarvestTests : PlayTest
     }
 
     [Fact]
-    public void Job10_TimeAwayShowsTheHarvestWhichPaysCoins()
+    public void TimeAwayShowsTheHarvestWhichPaysCoins()
     {
         StartAfter("\"LvMember1\":\"10\",\"LvMember2\":\"5\",\"Hire\":\"2\"", 2 * 3600);
         Assert.Contains("txtHarvest: Harvest", game.Run("show"));
