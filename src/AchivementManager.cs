@@ -55,9 +55,9 @@ public class AchivementManager : MonoBehaviour {
 			{
 				JSONObject jsonObject = GetAchivement(stage + 1, id);
 				// Ids are 1-based while valueAchive is 0-based, so id "3" reads slot 2.
-				int tmp = int.Parse(id);
-				tmp-- ;
-				lstAchivement[i].InitStart(jsonObject, stage, valueAchive[tmp]);
+				int slot = int.Parse(id);
+				slot-- ;
+				lstAchivement[i].InitStart(jsonObject, stage, valueAchive[slot]);
 			}
 		}
 	}
