@@ -62,7 +62,7 @@ public class ArtifactManager : MonoBehaviour
 			lstArtifact[i].UpdateLanguage();
 		}
 		// Payload 1 marks a language refresh; HandleOnChangeIron posts 2 for an iron refresh.
-		EventManager.Instance.PostNotification(EVENT_TYPE.UPDATE_ARTIFACT, this, (int)1);
+		EventManager.Instance.PostNotification(EVENT_TYPE.UPDATE_ARTIFACT, this, 1);
 	}
 
 	/// <summary>
@@ -74,7 +74,7 @@ public class ArtifactManager : MonoBehaviour
 		{
 			lstArtifact[i].UpdateIron(value);
 		}
-		EventManager.Instance.PostNotification(EVENT_TYPE.UPDATE_ARTIFACT, this, (int)2);
+		EventManager.Instance.PostNotification(EVENT_TYPE.UPDATE_ARTIFACT, this, 2);
 	}
 
 	public void InitStart(List<JSONObject> lstmaster, List<JSONObject> lstmasterrarity, List<JSONObject> lsttreasure, Sprite[] item1, Sprite[] item2)
