@@ -124,12 +124,12 @@ public class ArtifactManager : MonoBehaviour
 			// The saved form is "#id,level,num" repeated. The leading '#' leaves an empty first
 			// piece, so parsing starts at index 1. For example, "#4,3,2#7,1,1" yields two
 			// artifacts.
-			string[] itemTrans1 = strArtifact.Split('#');
-			for (int i = 1; i < itemTrans1.Length; i++)
+			string[] entries = strArtifact.Split('#');
+			for (int i = 1; i < entries.Length; i++)
 			{
-				int id = int.Parse(itemTrans1[i].Split(',')[0]);
-				int levelart = int.Parse(itemTrans1[i].Split(',')[1]);
-				int num = int.Parse(itemTrans1[i].Split(',')[2]);
+				int id = int.Parse(entries[i].Split(',')[0]);
+				int levelart = int.Parse(entries[i].Split(',')[1]);
+				int num = int.Parse(entries[i].Split(',')[2]);
 				lstArtifact.Add(new ArtifactScripts(GetMasterArtifact(id), levelart, num));
 			}
 		}
@@ -212,28 +212,28 @@ public class ArtifactManager : MonoBehaviour
 	/// Weighted pick that compares running sums of the weights with the roll. With weights 5, 3, 2
 	/// and a roll of 6, the sum goes 5 then 8, so the second entry is chosen.
 	/// </summary>
-	private void StartRandomArtifact(int count, List<JSONObject> lst, List<int> lst1)
+	private void StartRandomArtifact(int maxRandom, List<JSONObject> lst, List<int> lstRate)
 	{
-		JSONObject artItem = null;
-		int rate = Common.RandomInt(0, count);
+		JSONObject artRandom = null;
+		int rate = Common.RandomInt(0, maxRandom);
 		int max = 0;
-		for (int i = 0; i < lst1.Count; i++)
+		for (int i = 0; i < lstRate.Count; i++)
 		{
-			max += lst1[i];
+			max += lstRate[i];
 			if (max > rate)
 			{
-				artItem = lst[i];
+				artRandom = lst[i];
 				break;
 			}
 		}
 		// An artifact already owned raises its count instead of adding a new entry.
-		if (IsExistArtifact(artItem))
+		if (IsExistArtifact(artRandom))
 		{
-			DuplicateArtifact(artItem);
+			DuplicateArtifact(artRandom);
 		}
 		else
 		{
-			GetNewArtifact(artItem);
+			GetNewArtifact(artRandom);
 		}
 	}
 
