@@ -231,7 +231,6 @@ public class ArtifactScripts
 
 	public string GetData()
 	{
-		string strData = ID + "," + Level + "," + NumOfArtifact;
-		return strData;
+		return ID + "," + Level + "," + NumOfArtifact;
 	}
 }
