@@ -29,8 +29,7 @@ public class BgMusic : MonoBehaviour
 			IsCreate = true;
 			if (PlayerPrefs.HasKey("BgVolume"))
 			{
-				float volume = PlayerPrefs.GetFloat("BgVolume");
-				_source.volume = volume;
+				_source.volume = PlayerPrefs.GetFloat("BgVolume");
 			}
 			else
 			{
