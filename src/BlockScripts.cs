@@ -74,23 +74,21 @@ public class BlockScripts : MonoBehaviour
     {
         // Maps a 1-based stage to a colour set of 1 to 5 that advances every 3 stages and wraps:
         // stages 1-3 give 1, 4-6 give 2, 13-15 give 5, 16 gives 1 again.
-        int a = stage % 3;
-        int b = stage / 3;
-        if (a != 0)
-            b += 1;
+        int remainder = stage % 3;
+        int group = stage / 3;
+        if (remainder != 0)
+            group += 1;
         // A remainder of 0 means the fifth set, so 0 is remapped to 5 below.
-        b = b % 5;
-        b = (b);
-        if (b <= 0)
-            b = 5;
-        stage1 = b;
+        group = group % 5;
+        if (group <= 0)
+            group = 5;
+        stage1 = group;
     }
     private int CalcularBoss(int stage)
     {
         // Boss sprite and multiplier repeat every 50 stages: 10 gives x2, 20 gives x4, 30 gives
         // x6, 40 gives x7, anything else x10. Needs at least 5 sprites in lstBlockBoss.
-        int a = stage % 50;
-        switch (a)
+        switch (stage % 50)
         {
             case 10:
                 spriteNormal = lstBlockBoss[0];
@@ -157,10 +155,10 @@ public class BlockScripts : MonoBehaviour
         {
             // The multiplier scales hp and coinvalue before they are stored, e.g. stage 19 (20
             // after +1) with hp 100 gives Hp 400.
-            int a = CalcularBoss(stage + 1);
+            int multiplier = CalcularBoss(stage + 1);
             blockSpriteRenderer.sprite = spriteNormal;
-            hp *= a;
-            coinvalue *= a;
+            hp *= multiplier;
+            coinvalue *= multiplier;
         }
         Hp = hp;
         // hp1 keeps the starting Hp as the denominator for the damage ratio in AttackBlock and
@@ -242,9 +240,9 @@ public class BlockScripts : MonoBehaviour
                 // Picks one of the first 5 sprites; the matching attack sprite sits 10 places
                 // later, so each lstBlock list needs at least 22 entries to cover ore and
                 // treasure.
-                int a = Common.RandomInt(0, 5);
-                spriteNormal = lstBlock[a];
-                spriteAttack = lstBlock[a + 10];
+                int index = Common.RandomInt(0, 5);
+                spriteNormal = lstBlock[index];
+                spriteAttack = lstBlock[index + 10];
                 blockSpriteRenderer.sprite = spriteNormal;
                 break;
             case 6://Treasure
@@ -417,21 +415,21 @@ public class BlockScripts : MonoBehaviour
         }
         else
         {
-            int a1 = 1;
+            int pieceCount = 1;
             // Under 15 iron drops that many pieces worth 1 each; from 15 up it drops 15 pieces of
             // IronValue/15 floored, e.g. 40 gives 15 pieces of 2.
             if (IronValue < 15)
             {
-                a1 = (int)IronValue;
+                pieceCount = (int)IronValue;
                 IronValue = 1;
             }
             else
             {
                 IronValue = IronValue / 15f;
                 IronValue = Mathf.Floor(IronValue);
-                a1 = 15;
+                pieceCount = 15;
             }
-            for (int i = 0; i < a1; i++)
+            for (int i = 0; i < pieceCount; i++)
             {
                 GameObject go = PoolCoin.staticScripts.GetIron();
                 go.GetComponent<RubyScripts>().coin = IronValue;
@@ -446,11 +444,11 @@ public class BlockScripts : MonoBehaviour
     public void AttackBlock(bool isMember, double dmg)
     {
         Hp -= dmg;
-        // Hp is kept whole and clamped at 0, so the ratio a stays between 0 and 1.
+        // Hp is kept whole and clamped at 0, so the ratio stays between 0 and 1.
         Hp = System.Math.Floor(Hp);
         if (Hp < 0)
             Hp = 0;
-        double a = Hp / hp1;
+        double ratio = Hp / hp1;
         txt.text = ConvertToDisplay.ConvertDisplay(Hp);
         if (_typeBlock != 6)
         {
@@ -462,24 +460,24 @@ public class BlockScripts : MonoBehaviour
             }
             // Crack stages are checked in rising order so the deepest one reached wins: 75%, 50%,
             // then 25% of starting Hp. lstSpriteDestroy needs 3 entries.
-            if (a <= 0.75)
+            if (ratio <= 0.75)
             {
                 GoDestroy.SetActive(true);
                 destroySpriteRenderer.sprite = lstSpriteDestroy[0];
             }
-            if (a <= 0.5)
+            if (ratio <= 0.5)
             {
                 destroySpriteRenderer.sprite = lstSpriteDestroy[1];
             }
-            if (a <= 0.25)
+            if (ratio <= 0.25)
             {
                 destroySpriteRenderer.sprite = lstSpriteDestroy[2];
             }
             // The health bar shows only after the first damage.
-            if (a < 1)
+            if (ratio < 1)
             {
                 spineHp.gameObject.SetActive(true);
-                spineHp.fill = (float)a;
+                spineHp.fill = (float)ratio;
             }
 
         }
@@ -494,8 +492,7 @@ public class BlockScripts : MonoBehaviour
     public void SetTarget()
     {
         spineHp.gameObject.SetActive(true);
-        double a = Hp / hp1;
-        spineHp.fill = (float)a;
+        spineHp.fill = (float)(Hp / hp1);
         txt.text = ConvertToDisplay.ConvertDisplay(Hp);
     }
     /// <summary>
@@ -511,8 +508,7 @@ public class BlockScripts : MonoBehaviour
         switch (_typeBlock)
         {
             case 0:
-                int a=Common.RandomInt(1, 4);
-                return a;
+                return Common.RandomInt(1, 4);
             case 1:
                 return 5;
             case 2:
