@@ -74,10 +74,10 @@ public class ChangeLang : MonoBehaviour
             // language; escaped newlines and quotes are restored.
             if (id == v.list[2].n.ToString() && column == v.list[1].str)
             {
-                string a = v.list[idlanguage].str;
-                a = a.Replace("\\n", "\n");
-                a = a.Replace("\\\"", "\"");
-                return a;
+                string text = v.list[idlanguage].str;
+                text = text.Replace("\\n", "\n");
+                text = text.Replace("\\\"", "\"");
+                return text;
             }    
         }
 
@@ -92,10 +92,10 @@ public class ChangeLang : MonoBehaviour
         {
             if (id == v.list[0].n.ToString())
             {
-                string a = v.list[idlang1].str;
-                a = a.Replace("\\n", "\n");
-                a = a.Replace("\\\"", "\"");
-                return a;
+                string text = v.list[idlang1].str;
+                text = text.Replace("\\n", "\n");
+                text = text.Replace("\\\"", "\"");
+                return text;
             }    
         
     
