@@ -64,11 +64,10 @@ public class CoinScripts : MonoBehaviour
             {
                 SoundScripts.Sound.PlayGetCoin();
                 _col1 = true;
-                int a = 60;
+                int bounceX = 60;
                 if (x < 0)
-                    a = -60;
-                int b = 80;
-                gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(a, b));
+                    bounceX = -60;
+                gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(bounceX, 80));
             }
         }
     }
