@@ -56,8 +56,7 @@ public class Common : MonoBehaviour
     public static int RandomInt(int min, int max)
     {
         // The int overload excludes max, so RandomInt(0, 5) returns 0 to 4.
-        int a = UnityEngine.Random.Range(min, max);
-        return a;
+        return UnityEngine.Random.Range(min, max);
     }
     /// <summary>
     /// Convert từ Text sang Text hiện thị cho UI.
@@ -67,21 +66,19 @@ public class Common : MonoBehaviour
     /// <param name="value">Value.</param>
     public static string ConvertText(string text, float value)
     {
-        float a = value;
+        float percent = value;
         // "[%A]%" is checked first because it also contains "[%A]"; it shows a fraction as a
         // floored percentage, e.g. 0.256 gives 25.
         if (text.Contains("[%A]%"))
         {
-            a = value * 100f;
-            a = Mathf.Floor(a);
-            string b = text.Replace("[%A]%", a.ToString());
-            return b;
+            percent = value * 100f;
+            percent = Mathf.Floor(percent);
+            return text.Replace("[%A]%", percent.ToString());
         }
         else if (text.Contains("[%A]"))
         {
             value = Mathf.Floor(value);
-            string b = text.Replace("[%A]", value + string.Empty);
-            return b;
+            return text.Replace("[%A]", value + string.Empty);
         }
 
 
@@ -98,19 +95,17 @@ public class Common : MonoBehaviour
     {
         // Same rules as ConvertText but returns only the value, e.g. "25%" or "3", and the text
         // itself when no tag is found.
-        float a = value;
+        float percent = value;
         if (text.Contains("[%A]%"))
         {
-            a = value * 100f;
-            a = Mathf.Floor(a);
-            string b =a+"%";
-            return b;
+            percent = value * 100f;
+            percent = Mathf.Floor(percent);
+            return percent+"%";
         }
         else if (text.Contains("[%A]"))
         {
             value = Mathf.Floor(value);
-            string b =value.ToString()+string.Empty;
-            return b;
+            return value.ToString()+string.Empty;
         }
 
 
@@ -119,14 +114,12 @@ public class Common : MonoBehaviour
     }
     public static float RandomFloat(float min, float max)
     {
-        float a = UnityEngine.Random.Range(min, max);
-        return a;
+        return UnityEngine.Random.Range(min, max);
     }
     public static int JsonObjectToInt(JSONObject obj)
     {
         // Strings and numbers are parsed; any other JSON type returns -1. A non-integer string
         // throws.
-        int iob = -1;
         switch (obj.type)
         {
             case JSONObject.Type.STRING:
@@ -134,13 +127,12 @@ public class Common : MonoBehaviour
             case JSONObject.Type.NUMBER:
                 return int.Parse(obj.n.ToString());
             default:
-                return iob;
+                return -1;
             
         }
     }
     public static float JsonObjectToFloat(JSONObject obj)
     {
-        float iob = 0;
         switch (obj.type)
         {
             case JSONObject.Type.STRING:
@@ -148,14 +140,13 @@ public class Common : MonoBehaviour
             case JSONObject.Type.NUMBER:
                 return (obj.n);
             default:
-                return iob;
+                return 0;
             
         }
     }
     public static string JsonObjectToString(JSONObject obj)
     {
         // Non-string, non-number values return "-1"; numbers use the JSON text form.
-        string iob = "-1";
         switch (obj.type)
         {
             case JSONObject.Type.STRING:
@@ -163,7 +154,7 @@ public class Common : MonoBehaviour
             case JSONObject.Type.NUMBER:
                 return obj.ToString();
             default:
-                return iob;
+                return "-1";
         }
     }
 }
