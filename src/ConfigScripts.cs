@@ -136,14 +136,12 @@ public class ConfigScripts : MonoBehaviour
 	/// rereading PlayerPrefs.
 	/// </summary>
 	public void ChangeBgVolum() {
-		float x = BgMusic.Sound.ChangeVolume ();
-		LoadBGMInfo(x);
+		LoadBGMInfo(BgMusic.Sound.ChangeVolume ());
 		SoundScripts.Sound.PlayChange ();
 	}
 
 	public void ChangeSoundVolume() {
-		float x = SoundScripts.Sound.ChangeVolume ();
-		LoadSoundInfo(x);
+		LoadSoundInfo(SoundScripts.Sound.ChangeVolume ());
 		SoundScripts.Sound.PlayChange ();
 	}
 
