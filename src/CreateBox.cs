@@ -257,8 +257,8 @@ public class CreateBox : MonoBehaviour, IListener
         // ColNum / 2 is integer division, so with 5 columns half is 2 and x offsets run from -2 to
         // 2 times distanceX.
         int half = (int)Mathf.Floor(ColNum / 2);
-        string[] aaa = new string[] { string.Empty };
-        aaa = s.Split(',');
+        string[] blockTypes = new string[] { string.Empty };
+        blockTypes = s.Split(',');
         _stage = deep;
         bool _stageB = false;
         for (int i = 0; i < LayerNum; i++)
@@ -293,7 +293,7 @@ public class CreateBox : MonoBehaviour, IListener
                 go.transform.parent = transform;
                 BlockScripts bs = go.GetComponent<BlockScripts>();
 
-                int t = int.Parse(aaa[i * ColNum + j]);
+                int t = int.Parse(blockTypes[i * ColNum + j]);
                 bs.InitBlock(CalHpValue(_stage), CalCoinValue(_stage), _stage, t, false);
                 lstBlock.Add(bs);
             }
@@ -360,9 +360,9 @@ public class CreateBox : MonoBehaviour, IListener
         _isattackBoss = false;
         if (PlayerPrefs.HasKey("stage1"))
         {
-            string[] asd = PlayerPrefs.GetString("stage1").Split(',');
-            index = int.Parse(asd[0]);
-            if (asd[1].ToLower() == "true")
+            string[] savedPos = PlayerPrefs.GetString("stage1").Split(',');
+            index = int.Parse(savedPos[0]);
+            if (savedPos[1].ToLower() == "true")
             {
                 IsLeft = true;
             }
@@ -370,7 +370,7 @@ public class CreateBox : MonoBehaviour, IListener
             {
                 IsLeft = false;
             }
-            countDisable = int.Parse(asd[2]);
+            countDisable = int.Parse(savedPos[2]);
             if (blockBoss.IsActive)
             {
                 // If the boss sits above the first row, it has not been broken yet, so the hero is
@@ -471,19 +471,19 @@ public class CreateBox : MonoBehaviour, IListener
     void SaveData()
     {
         PlayerPrefs.SetInt("deep", deep);
-        string abc = string.Empty;
+        string blockTypes = string.Empty;
         for (int i = 0; i < lstBlock.Count; i++)
         {
             if (lstBlock[i].IsActive)
             {
-                abc += lstBlock[i].GetTypeBlock + st1;
+                blockTypes += lstBlock[i].GetTypeBlock + st1;
             }
             else
             {
-                abc += emptyBlock;
+                blockTypes += emptyBlock;
             }
         }
-        PlayerPrefs.SetString("stage", abc);
+        PlayerPrefs.SetString("stage", blockTypes);
         PlayerPrefs.SetString("stage1", index.ToString() + st1 + IsLeft.ToString() + st1 + countDisable.ToString());
     }
 
