@@ -430,30 +430,30 @@ public class CreateBox : MonoBehaviour, IListener
         float ore = oreRate + oreRate * GameManager.staticScripts.GetValueSkill(SkillType.UpGoldRate);
         ore *= 1000;
         float treasure = treasureRate * 1000;
-        float ttt = normal;
+        float total = normal;
 
         if (!PlayerPrefs.HasKey(Common.KeyTutorial7))
         {
-            ttt += ore;
+            total += ore;
         }
         else
         {
-            ttt += ore + treasure;
+            total += ore + treasure;
         }
 
-        int g = Common.RandomInt(0, Int32.Parse(Math.Floor(ttt).ToString()));
+        int g = Common.RandomInt(0, Int32.Parse(Math.Floor(total).ToString()));
         if (g < normal)
         {
             return type;
         }
         else if (g < normal + ore)
         {
-            int t2 = Common.RandomInt(0, 30);
-            int t22 = 0;
+            int oreDraw = Common.RandomInt(0, 30);
+            int weightSum = 0;
             for (int i = 0; i < 5; i++)
             {
-                t22 += oreRate1[i];
-                if (t2 < t22)
+                weightSum += oreRate1[i];
+                if (oreDraw < weightSum)
                 {
                     type = i + 1;
                     return type;
