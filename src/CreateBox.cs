@@ -57,7 +57,7 @@ public class CreateBox : MonoBehaviour, IListener
     /// loaded again.
     /// </summary>
     string emptyBlock = "-1,";
-    string st1 = ",";
+    string separator = ",";
 
     int nBlockPerDeep;
     bool _isNewStage = false;
@@ -476,7 +476,7 @@ public class CreateBox : MonoBehaviour, IListener
         {
             if (lstBlock[i].IsActive)
             {
-                blockTypes += lstBlock[i].GetTypeBlock + st1;
+                blockTypes += lstBlock[i].GetTypeBlock + separator;
             }
             else
             {
@@ -484,7 +484,7 @@ public class CreateBox : MonoBehaviour, IListener
             }
         }
         PlayerPrefs.SetString("stage", blockTypes);
-        PlayerPrefs.SetString("stage1", index.ToString() + st1 + IsLeft.ToString() + st1 + countDisable.ToString());
+        PlayerPrefs.SetString("stage1", index.ToString() + separator + IsLeft.ToString() + separator + countDisable.ToString());
     }
 
     public void SetMultiple(float value)
@@ -746,21 +746,21 @@ public class CreateBox : MonoBehaviour, IListener
             posmax -= Common.distanceLayer;
         }
 
-        int index1 = -1;
+        int treasureIndex = -1;
 
         // The first time stage 8 is built, one random block in the new row is forced to be
         // treasure, and tutorial 7 is marked as done.
         if (_stage == 8 && !PlayerPrefs.HasKey(Common.KeyTutorial7))
         {
             PlayerPrefs.SetInt(Common.KeyTutorial7, 1);
-            index1 = Common.RandomInt(lstBlock.Count - nBlockPerDeep, lstBlock.Count);
+            treasureIndex = Common.RandomInt(lstBlock.Count - nBlockPerDeep, lstBlock.Count);
         }
 
         for (int i = (lstBlock.Count - nBlockPerDeep); i < lstBlock.Count; i++)
         {
             int t = GetTypeBlock(_stage);
             
-            if (index1 != -1 && index1 == i)
+            if (treasureIndex != -1 && treasureIndex == i)
             {
                 t = 6;
             }
