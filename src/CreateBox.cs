@@ -289,7 +289,7 @@ public class CreateBox : MonoBehaviour, IListener
             for (int j = 0; j < ColNum; j++)
             {
                 float xx = transform.position.x + (j - half) * Common.distanceX;
-                GameObject go = (GameObject)Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
+                GameObject go = Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
                 go.transform.parent = transform;
                 BlockScripts bs = go.GetComponent<BlockScripts>();
 
@@ -332,7 +332,7 @@ public class CreateBox : MonoBehaviour, IListener
             for (int j = 0; j < ColNum; j++)
             {
                 float xx = transform.position.x + (j - half) * Common.distanceX;
-                GameObject go = (GameObject)Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
+                GameObject go = Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
                 go.transform.parent = transform;
                 BlockScripts bs = go.GetComponent<BlockScripts>();
                 int t = GetTypeBlock(_stage);
