@@ -47,8 +47,8 @@ public class GameManager : MonoBehaviour, IListener {
 
         // Each table's text must be a JSON array; every element is one row kept in file order, and
         // lookups below read fields by position.
-        TextAsset texasd = (TextAsset)Resources.Load("mastercharacternew");
-        JSONObject col = new JSONObject(texasd.text);
+        TextAsset character = (TextAsset)Resources.Load("mastercharacternew");
+        JSONObject col = new JSONObject(character.text);
         for (int i = 0; i < col.list.Count; i++) {
             var value = col.list[i];
             lstMasterCharacterData.Add(value);
