@@ -57,7 +57,7 @@ public class CreateBox : MonoBehaviour, IListener
     /// loaded again.
     /// </summary>
     string emptyBlock = "-1,";
-    string st1 = ",";
+    string separator = ",";
 
     int nBlockPerDeep;
     bool _isNewStage = false;
@@ -257,8 +257,8 @@ public class CreateBox : MonoBehaviour, IListener
         // ColNum / 2 is integer division, so with 5 columns half is 2 and x offsets run from -2 to
         // 2 times distanceX.
         int half = (int)Mathf.Floor(ColNum / 2);
-        string[] aaa = new string[] { string.Empty };
-        aaa = s.Split(',');
+        string[] blockTypes = new string[] { string.Empty };
+        blockTypes = s.Split(',');
         _stage = deep;
         bool _stageB = false;
         for (int i = 0; i < LayerNum; i++)
@@ -289,11 +289,11 @@ public class CreateBox : MonoBehaviour, IListener
             for (int j = 0; j < ColNum; j++)
             {
                 float xx = transform.position.x + (j - half) * Common.distanceX;
-                GameObject go = (GameObject)Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
+                GameObject go = Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
                 go.transform.parent = transform;
                 BlockScripts bs = go.GetComponent<BlockScripts>();
 
-                int t = int.Parse(aaa[i * ColNum + j]);
+                int t = int.Parse(blockTypes[i * ColNum + j]);
                 bs.InitBlock(CalHpValue(_stage), CalCoinValue(_stage), _stage, t, false);
                 lstBlock.Add(bs);
             }
@@ -332,7 +332,7 @@ public class CreateBox : MonoBehaviour, IListener
             for (int j = 0; j < ColNum; j++)
             {
                 float xx = transform.position.x + (j - half) * Common.distanceX;
-                GameObject go = (GameObject)Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
+                GameObject go = Instantiate(Block, new Vector3(xx, yy, 0), Quaternion.identity);
                 go.transform.parent = transform;
                 BlockScripts bs = go.GetComponent<BlockScripts>();
                 int t = GetTypeBlock(_stage);
@@ -360,9 +360,9 @@ public class CreateBox : MonoBehaviour, IListener
         _isattackBoss = false;
         if (PlayerPrefs.HasKey("stage1"))
         {
-            string[] asd = PlayerPrefs.GetString("stage1").Split(',');
-            index = int.Parse(asd[0]);
-            if (asd[1].ToLower() == "true")
+            string[] savedPos = PlayerPrefs.GetString("stage1").Split(',');
+            index = int.Parse(savedPos[0]);
+            if (savedPos[1].ToLower() == "true")
             {
                 IsLeft = true;
             }
@@ -370,7 +370,7 @@ public class CreateBox : MonoBehaviour, IListener
             {
                 IsLeft = false;
             }
-            countDisable = int.Parse(asd[2]);
+            countDisable = int.Parse(savedPos[2]);
             if (blockBoss.IsActive)
             {
                 // If the boss sits above the first row, it has not been broken yet, so the hero is
@@ -430,30 +430,30 @@ public class CreateBox : MonoBehaviour, IListener
         float ore = oreRate + oreRate * GameManager.staticScripts.GetValueSkill(SkillType.UpGoldRate);
         ore *= 1000;
         float treasure = treasureRate * 1000;
-        float ttt = normal;
+        float total = normal;
 
         if (!PlayerPrefs.HasKey(Common.KeyTutorial7))
         {
-            ttt += ore;
+            total += ore;
         }
         else
         {
-            ttt += ore + treasure;
+            total += ore + treasure;
         }
 
-        int g = Common.RandomInt(0, Int32.Parse(Math.Floor(ttt).ToString()));
+        int g = Common.RandomInt(0, Int32.Parse(Math.Floor(total).ToString()));
         if (g < normal)
         {
             return type;
         }
         else if (g < normal + ore)
         {
-            int t2 = Common.RandomInt(0, 30);
-            int t22 = 0;
+            int oreDraw = Common.RandomInt(0, 30);
+            int weightSum = 0;
             for (int i = 0; i < 5; i++)
             {
-                t22 += oreRate1[i];
-                if (t2 < t22)
+                weightSum += oreRate1[i];
+                if (oreDraw < weightSum)
                 {
                     type = i + 1;
                     return type;
@@ -471,20 +471,20 @@ public class CreateBox : MonoBehaviour, IListener
     void SaveData()
     {
         PlayerPrefs.SetInt("deep", deep);
-        string abc = string.Empty;
+        string blockTypes = string.Empty;
         for (int i = 0; i < lstBlock.Count; i++)
         {
             if (lstBlock[i].IsActive)
             {
-                abc += lstBlock[i].GetTypeBlock + st1;
+                blockTypes += lstBlock[i].GetTypeBlock + separator;
             }
             else
             {
-                abc += emptyBlock;
+                blockTypes += emptyBlock;
             }
         }
-        PlayerPrefs.SetString("stage", abc);
-        PlayerPrefs.SetString("stage1", index.ToString() + st1 + IsLeft.ToString() + st1 + countDisable.ToString());
+        PlayerPrefs.SetString("stage", blockTypes);
+        PlayerPrefs.SetString("stage1", index.ToString() + separator + IsLeft.ToString() + separator + countDisable.ToString());
     }
 
     public void SetMultiple(float value)
@@ -746,21 +746,21 @@ public class CreateBox : MonoBehaviour, IListener
             posmax -= Common.distanceLayer;
         }
 
-        int index1 = -1;
+        int treasureIndex = -1;
 
         // The first time stage 8 is built, one random block in the new row is forced to be
         // treasure, and tutorial 7 is marked as done.
         if (_stage == 8 && !PlayerPrefs.HasKey(Common.KeyTutorial7))
         {
             PlayerPrefs.SetInt(Common.KeyTutorial7, 1);
-            index1 = Common.RandomInt(lstBlock.Count - nBlockPerDeep, lstBlock.Count);
+            treasureIndex = Common.RandomInt(lstBlock.Count - nBlockPerDeep, lstBlock.Count);
         }
 
         for (int i = (lstBlock.Count - nBlockPerDeep); i < lstBlock.Count; i++)
         {
             int t = GetTypeBlock(_stage);
             
-            if (index1 != -1 && index1 == i)
+            if (treasureIndex != -1 && treasureIndex == i)
             {
                 t = 6;
             }
