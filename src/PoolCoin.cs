@@ -31,27 +31,27 @@ public class PoolCoin : MonoBehaviour, IListener
 	void Awake(){
 		for (int i=0; i< 3; i++)
 		{
-			GameObject ob= (GameObject)Instantiate(coin);
+			GameObject ob= Instantiate(coin);
 			ob.SetActive(false);
 			lst.Add (ob);
 
-			GameObject ob1= (GameObject)Instantiate(coin1);
+			GameObject ob1= Instantiate(coin1);
 			ob1.SetActive(false);
 			lst1.Add (ob1);
 
-			GameObject ob2= (GameObject)Instantiate(Ruby);
+			GameObject ob2= Instantiate(Ruby);
 			ob2.SetActive(false);
 			lstRuby.Add (ob2);
 			
-			GameObject ob3= (GameObject)Instantiate(Ruby1);
+			GameObject ob3= Instantiate(Ruby1);
 			ob3.SetActive(false);
 			lstRuby1.Add (ob3);
 			
-			GameObject ob4= (GameObject)Instantiate(Iron);
+			GameObject ob4= Instantiate(Iron);
 			ob4.SetActive(false);
 			lstIron.Add (ob4);
 			
-			GameObject ob5= (GameObject)Instantiate(Iron1);
+			GameObject ob5= Instantiate(Iron1);
 			ob5.SetActive(false);
 			lstIron1.Add (ob5);
 		}
@@ -68,7 +68,7 @@ public class PoolCoin : MonoBehaviour, IListener
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(Iron);
+		GameObject ob1= Instantiate(Iron);
 		ob1.SetActive(false);
 		lstIron.Add (ob1);
 		return ob1;
@@ -82,7 +82,7 @@ public class PoolCoin : MonoBehaviour, IListener
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(Iron1);
+		GameObject ob1= Instantiate(Iron1);
 		ob1.SetActive(false);
 		lstIron1.Add (ob1);
 		return ob1;
@@ -98,7 +98,7 @@ public class PoolCoin : MonoBehaviour, IListener
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(Ruby);
+		GameObject ob1= Instantiate(Ruby);
 		ob1.SetActive(false);
 		lstRuby.Add (ob1);
 		return ob1;
@@ -112,7 +112,7 @@ public class PoolCoin : MonoBehaviour, IListener
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(Ruby1);
+		GameObject ob1= Instantiate(Ruby1);
 		ob1.SetActive(false);
 		lstRuby1.Add (ob1);
 		return ob1;
@@ -129,7 +129,7 @@ public class PoolCoin : MonoBehaviour, IListener
         // The main coin pool is capped at 15; past that, an active coin is reclaimed.
         if (lst.Count < 15)
         {
-            GameObject obg = (GameObject)Instantiate(coin);
+            GameObject obg = Instantiate(coin);
             obg.SetActive(false);
             lst.Add(obg);
             lstCoin.Add(obg);
@@ -170,7 +170,7 @@ public class PoolCoin : MonoBehaviour, IListener
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(coin1);
+		GameObject ob1= Instantiate(coin1);
 		ob1.SetActive(false);
 		lst1.Add (ob1);
 		return ob1;
