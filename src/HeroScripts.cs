@@ -490,7 +490,7 @@ public class HeroScripts : MonoBehaviour,IListener
                 return true;
             }
         }
-        Vector2 a = new Vector2(pos.x, pos.y);
+        Vector2 point = new Vector2(pos.x, pos.y);
         bool temp = false;
         foreach (RectTransform ss in lstButton)
         {
@@ -498,7 +498,7 @@ public class HeroScripts : MonoBehaviour,IListener
             {
                 // The point passed here is in world space after ScreenToWorldPoint. It is tested
                 // as a screen point with no camera.
-                temp = RectTransformUtility.RectangleContainsScreenPoint(ss, a);
+                temp = RectTransformUtility.RectangleContainsScreenPoint(ss, point);
                 if (temp)
                 {
                     return true;
