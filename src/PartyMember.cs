@@ -613,11 +613,11 @@ public class PartyMember : MonoBehaviour,IListener {
         float Dpsm = SkillValueTemp;
         // Only skill 1 feeds the all-DPS bonus and only skill 3 feeds the member-DPS bonus; other
         // skills add nothing to the DPS preview.
-        if (skillId != 1)
+        if (skillId != (int)SkillType.DpsAll)
         {
             DpsS = 0;
         }
-        if (skillId != 3)
+        if (skillId != (int)SkillType.DpsMember)
         {
             Dpsm = 0;
         }
