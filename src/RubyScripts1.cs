@@ -13,7 +13,7 @@ public class RubyScripts1 : MonoBehaviour {
 	Vector3 target;
 	bool _start=false;
 	float percentsPerSecond=0.8f;
-	Vector3[] a=new Vector3[3];
+	Vector3[] path=new Vector3[3];
 	void Start () {			
 	}
 	public void StartMove(double coin1)
@@ -32,12 +32,12 @@ public class RubyScripts1 : MonoBehaviour {
 		currentPathPercent=0;		
 		float left = Mathf.Floor (GameManager.staticScripts.GameLeft.position.x);
 		float right = Mathf.Floor (GameManager.staticScripts.GameRight.position.x);
-		a[0] = transform.position;
+		path[0] = transform.position;
 		// The control point sits 2 to 5 units above the start, at a random x between the floored
 		// game edges. The ToString/Parse round trip turns the floored floats into ints.
-		a[1] = a[0] + new Vector3 (0,Common.RandomInt(2,6),0);
-		a[1].x = Common.RandomInt (int.Parse (left.ToString()), int.Parse(right.ToString())+1);
-		a[2] = new Vector3 (target.x, target.y, transform.position.z);
+		path[1] = path[0] + new Vector3 (0,Common.RandomInt(2,6),0);
+		path[1].x = Common.RandomInt (int.Parse (left.ToString()), int.Parse(right.ToString())+1);
+		path[2] = new Vector3 (target.x, target.y, transform.position.z);
 		_start = true;
 	}
 
@@ -46,7 +46,7 @@ public class RubyScripts1 : MonoBehaviour {
 			// At 0.8 per second the flight takes about 1.25 seconds.
 			currentPathPercent += percentsPerSecond * Time.deltaTime;
 			if (currentPathPercent<1) {
-				iTween.PutOnPath (gameObject.transform, a, currentPathPercent);
+				iTween.PutOnPath (gameObject.transform, path, currentPathPercent);
 			}
 			else
 			{
