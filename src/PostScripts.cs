@@ -25,8 +25,8 @@ public class PostScripts : MonoBehaviour, IListener
     public VideoAdManager videoAds;
     private string statustwitter;
 	public static PostScripts staticScripts;
-    private int value1 = 240;
-    private int value2 = 480;
+    private int timePostMin = 240;
+    private int timePostMax = 480;
 	private bool isCompleteTutorial;
 
 	#region timepost
@@ -80,7 +80,7 @@ public class PostScripts : MonoBehaviour, IListener
     {
         // The integer overload gives 240 to 479 seconds. The coroutine adds in 5-second steps, so
         // the button appears on the first tick at or past this value.
-        timePost = Random.Range(value1, value2);
+        timePost = Random.Range(timePostMin, timePostMax);
         currentTime = 0;
         isStartNewPost = true;
     }
