@@ -708,7 +708,7 @@ public class RankingScripts : MonoBehaviour, IListener
     {
         string nameusrr;
         string _point;
-        bool score=false;
+        bool isMe=false;
         for (int i = 0; i < jsranking.list.Count; i++)
         {
             lstItem[i].gameObject.SetActive(true);
@@ -721,16 +721,16 @@ public class RankingScripts : MonoBehaviour, IListener
                     txtName1.text = nameuser;
                     PlayerPrefs.SetString(Common.KeyStoreNameUser, nameuser);
                 }
-                score = true;
+                isMe = true;
             }
             else
             {
-                score=false;
+                isMe=false;
                 nameusrr = jsranking[i].list[2].str;
             }
             _point = jsranking[i].list[0].ToString();
             lstItem[i].gameObject.SetActive(true);
-            lstItem[i].SetText((i + 1).ToString(), nameusrr, _point,score);
+            lstItem[i].SetText((i + 1).ToString(), nameusrr, _point,isMe);
         }
         if (jsranking.list.Count < 10)
         {
