@@ -757,8 +757,7 @@ public class RankingScripts : MonoBehaviour, IListener
             p = s1 / 60;
             s = intTime % 60;
 
-            string converttimerank = string.Format("{0:00}:{1:00}:{2:00}", h, p, s);
-            lbTimeLeft.text = converttimerank;
+            lbTimeLeft.text = string.Format("{0:00}:{1:00}:{2:00}", h, p, s);
         }
     }
     void NoEvent()
