@@ -33,16 +33,16 @@ public class PoolEffectTap : MonoBehaviour
 		// created itself.
 		for (int i=0; i< 3; i++)
         {
-			GameObject ob= (GameObject)Instantiate(effectTap);
+			GameObject ob= Instantiate(effectTap);
 			ob.SetActive(false);
-			GameObject ob1= (GameObject)Instantiate(effectDust);
+			GameObject ob1= Instantiate(effectDust);
 			ob1.SetActive(false);
             //text cost
-			GameObject ob2= (GameObject)Instantiate(text);
+			GameObject ob2= Instantiate(text);
 			ob2.SetActive(false);
-			GameObject ob3= (GameObject)Instantiate(effectLvUp);
+			GameObject ob3= Instantiate(effectLvUp);
 			ob3.SetActive(false);
-			GameObject ob4= (GameObject)Instantiate(effectDestroyBoss);
+			GameObject ob4= Instantiate(effectDestroyBoss);
 			ob4.SetActive(false);
             lstDestroyBoss.Add(ob4);
 			
@@ -53,7 +53,7 @@ public class PoolEffectTap : MonoBehaviour
 			lstdust.Add(ob1);
 			lstEffectLvUp.Add(ob3);
 			
-			GameObject ob5= (GameObject)Instantiate(effectHeroDig);
+			GameObject ob5= Instantiate(effectHeroDig);
 			ob5.SetActive(false);
 			lstEffectHeroDig.Add(ob5);
 		}
@@ -69,7 +69,7 @@ public class PoolEffectTap : MonoBehaviour
 			}
 		}
 		// New texts are returned active (no SetActive(false)), unlike the other getters.
-		GameObject ob1= (GameObject)Instantiate(text);
+		GameObject ob1= Instantiate(text);
 		ob1.transform.parent = Canvas.transform;
 		ob1.transform.localScale = Vector3.one;
 		lstText.Add (ob1);
@@ -85,7 +85,7 @@ public class PoolEffectTap : MonoBehaviour
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(effectLvUp);
+		GameObject ob1= Instantiate(effectLvUp);
 		ob1.SetActive(false);
 		lstEffectLvUp.Add (ob1);
 		return ob1;
@@ -100,7 +100,7 @@ public class PoolEffectTap : MonoBehaviour
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(effectTap);
+		GameObject ob1= Instantiate(effectTap);
 		ob1.SetActive(false);
 		lst.Add (ob1);
 		return ob1;
@@ -115,7 +115,7 @@ public class PoolEffectTap : MonoBehaviour
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(effectHeroDig);
+		GameObject ob1= Instantiate(effectHeroDig);
 		ob1.SetActive(false);
 		lstEffectHeroDig.Add (ob1);
 		return ob1;
@@ -130,7 +130,7 @@ public class PoolEffectTap : MonoBehaviour
 				return ob;
 			}
 		}
-		GameObject ob1= (GameObject)Instantiate(effectDust);
+		GameObject ob1= Instantiate(effectDust);
 		ob1.SetActive(false);
 		lstdust.Add (ob1);
 		return ob1;
@@ -144,7 +144,7 @@ public class PoolEffectTap : MonoBehaviour
                 return ob;
             }
         }
-        GameObject ob1 = (GameObject)Instantiate(effectDestroyBoss);
+        GameObject ob1 = Instantiate(effectDestroyBoss);
         ob1.SetActive(false);
         lstDestroyBoss.Add(ob1);
         return ob1;
