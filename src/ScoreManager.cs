@@ -106,28 +106,28 @@ public class ScoreManager : MonoBehaviour,IListener {
 	{
 		// Totals are capped at 1e184 so display and storage stay finite. The achievement still
 		// gets the full amount added.
-		if (coin + coinAdd <= 1e+184)
+		if (coin + coinAdd <= GameManager.maxValue)
 			coin += coinAdd;
 		else
-			coin = 1e+184;
+			coin = GameManager.maxValue;
 				
 		// acchivement 
 		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.CollectGold, coinAdd,true);
 	}
 	void AddIron(double coinAdd)
 	{
-		if (iron + coinAdd <= 1e+184)
+		if (iron + coinAdd <= GameManager.maxValue)
 			iron += coinAdd;
 		else
-			iron = 1e+184;
+			iron = GameManager.maxValue;
 		AchivementManager.staticScripts.UpdateValueAchive(AchiveType.CoolectIron, coinAdd,true);
 	}
 	void AddRuby(double coinAdd)
 	{
-		if (ruby + coinAdd <= 1e+184)
+		if (ruby + coinAdd <= GameManager.maxValue)
 			ruby += coinAdd;
 		else
-			ruby = 1e+184;
+			ruby = GameManager.maxValue;
 	}
 	bool isUpdateCoin=false;
 	public void UpdateCoin(double value)
