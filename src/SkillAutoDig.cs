@@ -53,13 +53,13 @@ public class SkillAutoDig : MonoBehaviour,IListener
             string dd = PlayerPrefs.GetString("SystemDate");
             // SystemDate is stored as year;month;day;hour;min;sec. It is compared with the current
             // UTC time, so the saved value must be UTC.
-            string[] j1 = dd.Split(';');
-            int year = int.Parse(j1[0]);
-            int month = int.Parse(j1[1]);
-            int day = int.Parse(j1[2]);
-            int hour = int.Parse(j1[3]);
-            int min = int.Parse(j1[4]);
-            int sec = int.Parse(j1[5]);
+            string[] parts = dd.Split(';');
+            int year = int.Parse(parts[0]);
+            int month = int.Parse(parts[1]);
+            int day = int.Parse(parts[2]);
+            int hour = int.Parse(parts[3]);
+            int min = int.Parse(parts[4]);
+            int sec = int.Parse(parts[5]);
             datvSave = new DateTime(year, month, day, hour, min, sec);
             DateTime tt = DateTime.Now.ToUniversalTime();
             TimeSpan span = tt.Subtract(datvSave);
@@ -139,8 +139,7 @@ public class SkillAutoDig : MonoBehaviour,IListener
         int time = (int)time1;
         int minutes = time / 60;
         int seconds = time % 60;
-        string fraction = string.Format("{0:00}:{1:00}", minutes, seconds);
-        txtTime.text = fraction;
+        txtTime.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
     void SaveTime()
     {
@@ -167,7 +166,7 @@ public class SkillAutoDig : MonoBehaviour,IListener
         }
     }
     
-    public void GetTimeStart(double x1)
+    public void GetTimeStart(double offlineSeconds)
     {
         if (!_isActive)
         {
@@ -178,9 +177,9 @@ public class SkillAutoDig : MonoBehaviour,IListener
                 {
                     // Offline time is subtracted from the saved seconds. If at least that much
                     // time has passed, the cooldown is treated as finished.
-                    if (x1 < temp)
+                    if (offlineSeconds < temp)
                     {
-                        currentTime = temp - (float)x1;
+                        currentTime = temp - (float)offlineSeconds;
                         PlayerPrefs.SetInt("TimeSkill" + SkillId, (int)currentTime);
                         totalTime = PlayerPrefs.GetInt("TimeCooldown" + SkillId);
                         currentTimePlay = Time.realtimeSinceStartup;
@@ -220,23 +219,23 @@ public class SkillAutoDig : MonoBehaviour,IListener
             AchivementManager.staticScripts.UpdateValueAchive(AchiveType.UseSkillTimes, 1, true);
             #endregion
             float valueSkill = SkillValue;
-            float a = GameManager.staticScripts.GetValueSkill(ChangeValueSkillValue);
-            // A skill-value bonus a of 0.5 turns 2 into 3.
-            valueSkill = SkillValue + SkillValue * a;
+            float bonus = GameManager.staticScripts.GetValueSkill(ChangeValueSkillValue);
+            // A skill-value bonus of 0.5 turns 2 into 3.
+            valueSkill = SkillValue + SkillValue * bonus;
             float timeup = GameManager.staticScripts.GetValueSkill(TimeUp);
             // The TimeUp skill value is read as hundredths. For example, 0.15 adds 15 seconds.
             timeup = timeup * 100;
             timeup = Mathf.Floor(timeup);
-            float time1 = GameManager.staticScripts.GetValueSkill(TimeDown);
+            float timeDown = GameManager.staticScripts.GetValueSkill(TimeDown);
             currentTime = EffectTime + timeup;
             totalTime = currentTime;
             // The TimeDown fraction shortens the cooldown. For example, 0.25 of 60 gives 45
             // seconds.
-            float deX = CooldownTime - time1 * CooldownTime;
+            float cooldown = CooldownTime - timeDown * CooldownTime;
             // Saved at activation so that quitting during the effect still starts the cooldown on
             // the next launch.
-            PlayerPrefs.SetInt("TimeSkill" + SkillId, (int)deX);
-            PlayerPrefs.SetInt("TimeCooldown" + SkillId, (int)deX);
+            PlayerPrefs.SetInt("TimeSkill" + SkillId, (int)cooldown);
+            PlayerPrefs.SetInt("TimeCooldown" + SkillId, (int)cooldown);
             SkillHeroManager.instance.ActivePostSkill(SkillId, valueSkill);
 			_isActive = true;
 			_isCooldown = false;
@@ -277,8 +276,8 @@ public class SkillAutoDig : MonoBehaviour,IListener
     }
     public void OffSkill()
     {
-        float time1 = GameManager.staticScripts.GetValueSkill(TimeDown);
-        currentTime = CooldownTime - time1 * CooldownTime;
+        float timeDown = GameManager.staticScripts.GetValueSkill(TimeDown);
+        currentTime = CooldownTime - timeDown * CooldownTime;
         totalTime = currentTime;
         PlayerPrefs.SetInt("TimeSkill" + SkillId, (int)currentTime);
         PlayerPrefs.SetInt("TimeCooldown" + SkillId, (int)totalTime);
