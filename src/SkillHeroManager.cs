@@ -110,8 +110,7 @@ public class SkillHeroManager : MonoBehaviour, IListener {
         }
     }
     public void ActivePostSkill(float currentimepost, SkillAutoDig skill1, float value) {
-        string id = skill1.SkillId;
-        switch (id) {
+        switch (skill1.SkillId) {
             case "1":
                 hero.AutoDig(value, true);
                 break;
@@ -141,15 +140,13 @@ public class SkillHeroManager : MonoBehaviour, IListener {
 
     }
     private void ShowTime1() {
-        int tailung = int.Parse(Mathf.Floor(currentTimePost).ToString());
+        int totalSeconds = int.Parse(Mathf.Floor(currentTimePost).ToString());
 
-        float ph1 = tailung / 60;
+        float minutes = totalSeconds / 60;
 
-        float gi2 = tailung % 60;
+        float seconds = totalSeconds % 60;
 
-        string tg1 = string.Format("{0:00}:{1:00}", ph1, gi2);
-
-        txtSkillPost.text = "" + tg1;
+        txtSkillPost.text = "" + string.Format("{0:00}:{1:00}", minutes, seconds);
     }
     #endregion PostSkill
 
