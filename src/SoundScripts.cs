@@ -11,7 +11,7 @@ public class SoundScripts : MonoBehaviour {
     public List<AudioClip> lstSkill = new List<AudioClip>();
     public List<AudioClip> lstMemberDig = new List<AudioClip>();
     public AudioClip AuChange, AuReturn, AuGetCoin, AuLvUpOk, AuLvUpNotOk, AuShowResulDev, AuDev;
-    private int id = 100, id1 = 100;
+    private int id = 100, lastMemberDig = 100;
     private float[] _volume = { 1f, 0.5f, 0.25f, 0f };
     private static bool IsCreate = false;
 
@@ -28,8 +28,7 @@ public class SoundScripts : MonoBehaviour {
             IsCreate = true;
 
             if (PlayerPrefs.HasKey("SoundVolume")) {
-                float vol = PlayerPrefs.GetFloat("SoundVolume");
-                _source.volume = vol;
+                _source.volume = PlayerPrefs.GetFloat("SoundVolume");
             } else {
                 _source.volume = 0.5f;
             }
@@ -88,8 +87,8 @@ public class SoundScripts : MonoBehaviour {
             int i;
             do {
                 i = Random.Range(0, lstMemberDig.Count);
-            } while (i == id1 && lstMemberDig.Count > 1);
-            id1 = i;
+            } while (i == lastMemberDig && lstMemberDig.Count > 1);
+            lastMemberDig = i;
             _source.PlayOneShot(lstMemberDig[i]);
         }
     }
