@@ -43,8 +43,7 @@ public class TapjoyScripts : MonoBehaviour {
 
     public void TapjoyConnect() {
         isConnected = false;
-        string kk = "YOUR_TAPJOY_SDK_KEY";
-        Tapjoy.Connect(kk);
+        Tapjoy.Connect("YOUR_TAPJOY_SDK_KEY");
     }
 
     public void HandleConnectSuccess() {
