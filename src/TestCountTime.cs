@@ -48,8 +48,7 @@ public class TestCountTime : MonoBehaviour
 
 			if (currenttime < 0f)
 				start = false;
-            string text = String.Format("{0:00}", Mathf.Max(currenttime, 0f));
-			ShowTime (text);
+			ShowTime (String.Format("{0:00}", Mathf.Max(currenttime, 0f)));
 		}
     }
 
