@@ -32,11 +32,11 @@ public class TestLeague : MonoBehaviour {
     IEnumerator CheckRanking()
     {
         // uuid joins startup time and rank so each post gets a distinct id, e.g. "12.34_rank3".
-        string id = Time.realtimeSinceStartup + "_rank" + rank;
+        string uuid = Time.realtimeSinceStartup + "_rank" + rank;
         string url = api + "/devices.json";
         WWWForm form = new WWWForm();
-        Debug.Log(id);
-        form.AddField("uuid", id);
+        Debug.Log(uuid);
+        form.AddField("uuid", uuid);
         form.AddField("level", rank);
         WWW w = new WWW(url, form);
         yield return w;
