@@ -66,8 +66,7 @@ public class TutorialScripts : MonoBehaviour {
             {
                 // Tutorial92 writes 0 when it starts and completion writes 1. A 0 here means it
                 // was started but never finished, so it is shown again.
-                int x = PlayerPrefs.GetInt(Common.KeyTutorial92);
-                if (x == 0)
+                if (PlayerPrefs.GetInt(Common.KeyTutorial92) == 0)
                 {
                     _isComplete92 = false;
                      _showAgain = true;
