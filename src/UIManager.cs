@@ -109,8 +109,7 @@ public class UIManager : MonoBehaviour {
 
         if (ReturnGameScripts._numberReturn > 0)
         {
-            float time = Time.realtimeSinceStartup;
-            if((time - AdmobManager.staticScripts.timeShow) > 10800f)
+            if((Time.realtimeSinceStartup - AdmobManager.staticScripts.timeShow) > 10800f)
             AdmobManager.staticScripts.ShowInterstitial();
         }
 
