@@ -12,7 +12,7 @@ public class testfyberAds : MonoBehaviour {
 	public Text txt;
     public Button btShow;
     Ad rewardedVideoAd = null;
-    bool x;
+    bool requested;
     string appID = "YOUR_FYBER_APP_ID";
     // Use this for initialization
     void Start()
@@ -27,7 +27,7 @@ public class testfyberAds : MonoBehaviour {
         }
 #pragma warning restore
 
-        Settings settings = Fyber.With(appID).Start();
+        Fyber.With(appID).Start();
         FyberCallback.AdAvailable += HandleAdAvailable;
         FyberCallback.AdNotAvailable += OnAdNotAvailable;
         FyberCallback.RequestFail += OnRequestFail;
@@ -101,13 +101,13 @@ public class testfyberAds : MonoBehaviour {
 	}
     
     /// <summary>
-    /// Every call sends a fresh request. x only records that a request has been made.
+    /// Every call sends a fresh request. requested only records that a request has been made.
     /// </summary>
     public void RequestVieo()
     {
-        if (!x)
+        if (!requested)
         {
-            x = true;
+            requested = true;
         }
         RewardedVideoRequester.Create().Request();
     }
