@@ -46,8 +46,7 @@ public class testscreenshot1 : MonoBehaviour {
         tex.ReadPixels(new Rect(pos1.x, pos1.y, w, h), 0, 0);
         tex.Apply();
         // Pivot is centred so the sprite sits in the middle of the image.
-        Sprite _sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
-        img2.sprite = _sprite;
+        img2.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
     }
 
     void test()
