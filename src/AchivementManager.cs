@@ -89,13 +89,13 @@ public class AchivementManager : MonoBehaviour {
 			{
 				// Additions clamp at 1e+184 so the saved sum stays finite; 9e+183 plus 2e+183
 				// saves as 1e+184.
-				if(valueAchive[type] + value <= 1e+184d)
+				if(valueAchive[type] + value <= GameManager.maxValue)
 				{
 					valueAchive[type] += value;
 				}
 				else 
 				{
-					valueAchive[type] = 1e+184d;
+					valueAchive[type] = GameManager.maxValue;
 				}
 			}
 			else

@@ -5,7 +5,8 @@ using UnityEngine;
 public class GameManager : MonoBehaviour, IListener {
 
     /// <summary>
-    /// Upper bound used for coin values; DebugFunction grants exactly this much.
+    /// Upper bound of the coin, iron and ruby totals and the achievement counters; DebugFunction
+    /// grants exactly this much.
     /// </summary>
     public const double maxValue = 1e184;
     public List<PartyMember> lstMember;
