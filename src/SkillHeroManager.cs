@@ -146,7 +146,7 @@ public class SkillHeroManager : MonoBehaviour, IListener {
 
         float seconds = totalSeconds % 60;
 
-        txtSkillPost.text = "" + string.Format("{0:00}:{1:00}", minutes, seconds);
+        txtSkillPost.text = string.Format("{0:00}:{1:00}", minutes, seconds);
     }
     #endregion PostSkill
 
