@@ -105,7 +105,7 @@ public class Common : MonoBehaviour
         else if (text.Contains("[%A]"))
         {
             value = Mathf.Floor(value);
-            return value.ToString()+string.Empty;
+            return value.ToString();
         }
 
 
