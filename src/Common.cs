@@ -66,7 +66,7 @@ public class Common : MonoBehaviour
     /// <param name="value">Value.</param>
     public static string ConvertText(string text, float value)
     {
-        float percent = value;
+        float percent;
         // "[%A]%" is checked first because it also contains "[%A]"; it shows a fraction as a
         // floored percentage, e.g. 0.256 gives 25.
         if (text.Contains("[%A]%"))
@@ -95,7 +95,7 @@ public class Common : MonoBehaviour
     {
         // Same rules as ConvertText but returns only the value, e.g. "25%" or "3", and the text
         // itself when no tag is found.
-        float percent = value;
+        float percent;
         if (text.Contains("[%A]%"))
         {
             percent = value * 100f;
